@@ -1,0 +1,576 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityScript.Lang;
+using Boo.Lang.Runtime;[Serializable]
+public class  PlayCode  : MonoBehaviour
+{
+	[NonSerialized] public static MainProcessCode  mainProcessCode;
+	[NonSerialized] public static ConnectionCode  connectionCode;
+	public GameObject  prefabPlayBase;
+	[NonSerialized] public static GameObject  objectPlayBase;
+	[NonSerialized] public const int  WORD_SHOW_MAX= 7;
+	[NonSerialized] public const int  WORD_INPUT_MAX= 14;
+	[NonSerialized] public const int  WORD_USE= 0;
+	[NonSerialized] public const int  WORD_UNUSE= 1000;
+	[NonSerialized] public static bool  popupConfig;
+	[NonSerialized] public static bool  popupHintCheck;
+	[NonSerialized] public static bool  popupHint1;
+	[NonSerialized] public static bool  popupHint2;
+	[NonSerialized] public static bool  popupQA;
+	[NonSerialized] public static bool  popupQANext;
+	[NonSerialized] public static bool  popupCheck;
+	[NonSerialized] public static bool  fix;
+	[NonSerialized] public static int  hint_type;
+	[NonSerialized] public static int  show_word_max;
+	[NonSerialized] public static int  show_word_last_index;
+	[NonSerialized] public static int  input_word_max;
+	[NonSerialized] public static int   qa_count;
+	[NonSerialized] public static int   qa_select;
+	[NonSerialized] public static int[]  show_word_status= new int[7];
+	[NonSerialized] public static int[]  show_word_index= new int[7];
+	[NonSerialized] public static int[]  input_word_status= new int[14];
+	
+	public virtual void  Start (){
+		mainProcessCode = (GameObject.Find("System/MainProcessCode").GetComponent(typeof(MainProcessCode)) as MainProcessCode);
+		connectionCode = (GameObject.Find("System/ConnectionCode").GetComponent(typeof(ConnectionCode)) as ConnectionCode);
+	}
+	
+	public virtual void  init (){
+		var  i= 0;
+		
+		mainProcessCode.destroyAll();
+		// The state is set after destroyAll and before the prefab is built, so the screen starts
+		// in a known state.
+		MainProcessCode.main_state = 5000;
+		MainProcessCode.sub_state = 0;
+		MainProcessCode.wait_timer = 0;
+		
+		objectPlayBase = (Instantiate(prefabPlayBase) as GameObject);
+		(objectPlayBase.transform.Find("popupConfig") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("popupHint1") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("popupHint2") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("popupHintCheck") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("popupQA") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("popupQANext") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("popupCheck") as Transform).gameObject.SetActive(true);
+		
+		popupConfig = false;
+		popupHintCheck = false;
+		popupHint1 = false;
+		popupHint2 = false;
+		popupQA = false;
+		popupQANext = false;
+		popupCheck = false;
+		
+		// The group data is loaded before initPlay and setStatus, which read stage data for
+		// stage_selected + first_index.
+		mainProcessCode.setGroupData(MainProcessCode.group_selected);
+		
+		initPlay();
+		setStatus();
+		
+		GameObject.Find("ADGenerationMovieCode").SendMessage("callLoad");
+	}
+	
+	public virtual void  setStatus (){
+		var  i= 0;
+		var  x= 0;
+		var  y= 0.0f;
+		var  z= "";
+		
+		(((objectPlayBase.transform.Find("anim/base/question_sprite") as Transform).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = (Instantiate(Resources.Load("Images/" + DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)), typeof(Sprite)) as Sprite) as Sprite));
+		((objectPlayBase.transform.Find("popupHint1/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		((objectPlayBase.transform.Find("popupHint2/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES_2((MainProcessCode.stage_selected + MainProcessCode.first_index));
+	}
+	
+	public virtual void  setStatusPopupConfig (){
+		// Sound is stored as 0 or 1; any other value shows the off button.
+		if (MainProcessCode.data_volume == 1.0f){
+			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_ON") as Transform).gameObject.SetActive(true);
+			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_OFF") as Transform).gameObject.SetActive(false);
+		}else{
+			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_ON") as Transform).gameObject.SetActive(false);
+			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_OFF") as Transform).gameObject.SetActive(true);
+		}
+	}
+	
+	public virtual void  setStatusPopupHintCheck (){
+		var  i= "";
+		
+		if (hint_type == 0) i="アンケートに答えると\nヒントを見ることができます！";
+		if (hint_type == 1) i="レビューするとヒントを見ることができます。";
+		if (hint_type == 2) i="シェアするとヒントを見ることができます。";
+		
+		((objectPlayBase.transform.Find("popupHintCheck/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = i;
+	}
+	
+	public virtual void  setStatusPopupQA (){
+		var  i= 0;
+		
+		((objectPlayBase.transform.Find("popupQA/anim/base/text_count") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = (((qa_count + 1) + "/") + DataCode.QA_USE_MAX);
+		// Picks one of 360 questions at random for each survey step, so the same question can come
+		// up twice.
+		i = UnityEngine.Random.Range(0,360);
+		ConnectionCode.setQA(i);
+		((objectPlayBase.transform.Find("popupQA/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.DATA_QA_MES;
+		((objectPlayBase.transform.Find("popupQA/anim/base/text_yes") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_YES;
+		((objectPlayBase.transform.Find("popupQA/anim/base/text_no") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_NO;
+	}
+	
+	public virtual void  setStatusPopupQANext (){
+		if (qa_select == 0) ((objectPlayBase.transform.Find("popupQANext/anim/base/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_YES;
+		if (qa_select == 1) ((objectPlayBase.transform.Find("popupQANext/anim/base/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_NO;
+		// After QA_USE_MAX answers the next button is swapped for the end button.
+		if (qa_count >= DataCode.QA_USE_MAX){
+			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_NEXT") as Transform).gameObject.SetActive(false);
+			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_END") as Transform).gameObject.SetActive(true);
+			((objectPlayBase.transform.Find("popupQANext/anim/base/text_sub") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "アンケートにご協力頂き\nありがとうございました！";
+		}else{
+			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_NEXT") as Transform).gameObject.SetActive(true);
+			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_END") as Transform).gameObject.SetActive(false);
+			((objectPlayBase.transform.Find("popupQANext/anim/base/text_sub") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "次の質問をお答えください！";
+		}
+		
+		// The interstitial is loaded at most once until interstitial_load is cleared elsewhere.
+		// With the AdMob branch any old ad is destroyed before the new load.
+		if (!MainProcessCode.interstitial_load){
+			if (DataCode.USE_INTERSTITIAL_IRON_SOURCE == 0){
+				GameObject.Find("AdMobInterstitialCode").SendMessage("DestroyInterstitial");
+				GameObject.Find("AdMobInterstitialCode").SendMessage("LoadInterstitial");
+				MainProcessCode.interstitial_load = true;
+			}else{
+				GameObject.Find("IronSourceCode").SendMessage("interstitial_load");
+				MainProcessCode.interstitial_load = true;
+			}
+		}
+	}
+	
+	public virtual void  destroy (){
+		if (objectPlayBase != null){
+			// The static reference is cleared so later destroy calls do nothing.
+			Destroy(objectPlayBase);
+			objectPlayBase = null;
+			Resources.UnloadAsset(objectPlayBase);
+		}
+	}
+	
+	public virtual void  initPlay (){
+		var  i= 0;
+		var  x= 0;
+		var  y= 0.0f;
+		var  z= "";
+		
+		fix = false;
+		
+		(objectPlayBase.transform.Find("anim/base/show_base") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("anim/base/input_base") as Transform).gameObject.SetActive(true);
+		(objectPlayBase.transform.Find("anim/base/fix_base") as Transform).gameObject.SetActive(false);
+		
+		Debug.Log("#ss:" + MainProcessCode.stage_selected);
+		Debug.Log("#fi:" + MainProcessCode.first_index);
+		
+		// The answer length sets how many answer slots are live. The arrays hold 7 entries, so an
+		// answer longer than WORD_SHOW_MAX would index past them.
+		x = (DataCode.getData_WORD((MainProcessCode.stage_selected + MainProcessCode.first_index)).Length );
+		show_word_max = x;
+		for (i = 0; i < show_word_max; i++){
+			show_word_status[i] = WORD_UNUSE;
+			show_word_index[i] = 0;
+		}
+		// Centres the answer row on slots spaced 0.75 apart: for 5 slots the row moves to -0.375 *
+		// 4 = -1.5, so the slots sit at -1.5, -0.75, 0, 0.75 and 1.5 around its origin.
+		y = -0.375f * (x - 1);
+		((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition = new Vector3(y, ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.y), ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.z)));
+		
+		for (i = 0; i < WORD_SHOW_MAX; i++){
+			((objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "";
+			if (i >= x) (objectPlayBase.transform.Find("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) as Transform).gameObject.SetActive(false);
+			else  (objectPlayBase.transform.Find("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) as Transform).gameObject.SetActive(true);
+		}
+		
+		// x is reused here to count the pool pieces whose text is not empty.
+		x = 0;
+		for (i = 0; i < WORD_INPUT_MAX; i++){
+			z = getDataWord(i);
+			// A pool entry with empty text has its button hidden, so it can never be picked.
+			if (z == ""){
+				(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) as Transform).gameObject.SetActive(false);
+			}else{
+				x++;
+				(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) as Transform).gameObject.SetActive(true);
+				((objectPlayBase.transform.Find(("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = z;
+			}
+		}
+		// The statuses are reset only for the first input_word_max entries. This holds only if the
+		// non-empty pool entries come first in the data; a piece after a gap would keep the status
+		// it had on the stage before.
+		input_word_max = x;
+		for (i = 0; i < input_word_max; i++){
+			input_word_status[i] = WORD_UNUSE;
+		}
+	}
+	
+	/// <summary>
+	/// Returns the pool text at index 0 to 13 for the current stage. Any other index gives an empty
+	/// string, which initPlay treats as no piece.
+	/// </summary>
+	public virtual string  getDataWord ( int  index  ){
+		var  i= "";
+		var  x= index;
+		
+		if (x == 0) i=DataCode.getData_W0((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 1) i=DataCode.getData_W1((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 2) i=DataCode.getData_W2((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 3) i=DataCode.getData_W3((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 4) i=DataCode.getData_W4((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 5) i=DataCode.getData_W5((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 6) i=DataCode.getData_W6((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 7) i=DataCode.getData_W7((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 8) i=DataCode.getData_W8((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 9) i=DataCode.getData_W9((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 10) i=DataCode.getData_W10((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 11) i=DataCode.getData_W11((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 12) i=DataCode.getData_W12((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (x == 13) i=DataCode.getData_W13((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		
+		return i;
+	}
+	
+	public virtual void  setInputToShowWord ( int index   ){
+		var  i= 0;
+		var  x= "";
+		
+		x = getDataWord(index);
+		// Fills the leftmost empty answer slot, so a gap left by removing a middle piece is filled
+		// before later slots. If every slot is full the loop finds nothing and the pool piece
+		// stays as it is.
+		for (i = 0; i < show_word_max; i++){
+			if (show_word_status[i] == WORD_UNUSE){
+				show_word_status[i] = WORD_USE;
+				show_word_index[i] = index;
+				((objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = x;
+				// The pool piece is flagged used and hidden in the same step, which keeps the two
+				// tables in step: each pool piece sits in at most one answer slot.
+				input_word_status[index] = WORD_USE;
+				(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + index) as Transform).gameObject.SetActive(false);
+				show_word_last_index = i;
+				break;
+			}
+		}
+	}
+	
+	public virtual void  setShowToInputWord ( int index   ){
+		var  i= 0;
+		
+		// show_word_index maps an answer slot back to the pool button it came from, so that pool
+		// button is the one made visible again.
+		i = show_word_index[index];
+		
+		input_word_status[i] = WORD_UNUSE;
+		(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) as Transform).gameObject.SetActive(true);
+		show_word_status[index] = WORD_UNUSE;
+		// Resetting to 0 does not mark pool piece 0 as used; show_word_status is the only thing
+		// that says whether a slot is filled.
+		show_word_index[index] = 0;
+		((objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + index) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "";
+	}
+	
+	public virtual void  checkFix (){
+		var  i= 0;
+		var  x= 0;
+		
+		for (i = 0; i < show_word_max; i++){
+			if (show_word_status[i] == WORD_USE) x++;
+		}
+		// The answer row counts as full only when every slot up to show_word_max is WORD_USE; then
+		// the pool is hidden and the submit area is shown instead.
+		if (x == show_word_max){
+			fix = true;
+			(objectPlayBase.transform.Find("anim/base/input_base") as Transform).gameObject.SetActive(false);
+			(objectPlayBase.transform.Find("anim/base/fix_base") as Transform).gameObject.SetActive(true);
+		}else{
+			fix = false;
+			(objectPlayBase.transform.Find("anim/base/input_base") as Transform).gameObject.SetActive(true);
+			(objectPlayBase.transform.Find("anim/base/fix_base") as Transform).gameObject.SetActive(false);
+		}
+	}
+	
+	public virtual bool  checkAnswer (){
+		var  i= 0;
+		var  x= "";
+		var  y= false;
+		
+		// The guess is rebuilt from the pool texts in slot order and compared as one string, so
+		// two pool pieces with the same text give the same answer whichever one was picked.
+		for (i = 0; i < show_word_max; i++){
+			x = (x + getDataWord(show_word_index[i]));
+		}
+		if (x == DataCode.getData_WORD((MainProcessCode.stage_selected + MainProcessCode.first_index))) y=true;
+		
+		return y;
+	}
+	
+	/// <summary>
+	/// Called each frame. Only the topmost open popup takes input, in the order of this else-if
+	/// chain; the play area reacts only when no popup is open.
+	/// </summary>
+	public virtual void  process (){
+		var  t= true;
+		var  i= 0;
+		var  x= 0;
+		var  y= "";
+		
+		if (popupConfig){
+			if (t == mainProcessCode.checkInput(20000005)){
+				SoundCode.playSE(0,true);
+				popupConfig = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+			}
+			if (t == mainProcessCode.checkInput(20000000)){
+				SoundCode.playSE(0,true);
+				mainProcessCode.reviewCall();
+			}
+			if (t == mainProcessCode.checkInput(20000006)){
+				SoundCode.playSE(0,true);
+				mainProcessCode.shareCall(0, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)));
+			}
+			if (t == mainProcessCode.checkInput(20000001)){
+				MainProcessCode.data_volume=0;
+				SoundCode.setBGMVolume(MainProcessCode.data_volume);
+				SoundCode.setSEVolume(MainProcessCode.data_volume);
+				mainProcessCode.saveData();
+				setStatusPopupConfig();
+				SoundCode.playSE(0,true);
+			}
+			if (t == mainProcessCode.checkInput(20000002)){
+				MainProcessCode.data_volume=1;
+				SoundCode.setBGMVolume(MainProcessCode.data_volume);
+				SoundCode.setSEVolume(MainProcessCode.data_volume);
+				mainProcessCode.saveData();
+				setStatusPopupConfig();
+				SoundCode.playSE(0,true);
+			}
+		}else if (popupHintCheck){
+			if (t == mainProcessCode.checkInput(20000005)){
+				SoundCode.playSE(0,true);
+				popupHintCheck = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+			}
+			if (t == mainProcessCode.checkInput(20000015)){
+				SoundCode.playSE(0,true);
+				popupHintCheck = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+				
+				if (hint_type == 0){
+					qa_count = 0;
+					qa_select = 0;
+					setStatusPopupQA();
+					popupQA = true;
+					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+					mainProcessCode.initRectangle();
+					mainProcessCode.showRectangle(0, 0, 1);
+				}
+				
+				if (hint_type == 1){
+					// The hint opens right after the review or share call; nothing shown here
+					// waits for either to finish.
+					mainProcessCode.reviewCall();
+					openHint2();
+				}
+				if (hint_type == 2){
+					mainProcessCode.shareCall(0, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)));
+					openHint2();
+				}
+			}
+		}else if (popupHint1){
+			if (t == mainProcessCode.checkInput(20000005)){
+				SoundCode.playSE(0,true);
+				popupHint1 = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+			}
+		}else if (popupHint2){
+			if (t == mainProcessCode.checkInput(20000005)){
+				SoundCode.playSE(0,true);
+				popupHint2 = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint2/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+			}
+		}else if (popupQA){
+			if (t == mainProcessCode.checkInput(20000015)){
+				SoundCode.playSE(0,true);
+				mainProcessCode.hideRectangle();
+				qa_count++;
+				qa_select = 0;
+				popupQA = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
+				setStatusPopupQANext();
+				popupQANext = true;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
+				mainProcessCode.initRectangle();
+				mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
+			}
+			if (t == mainProcessCode.checkInput(20000016)){
+				SoundCode.playSE(0,true);
+				mainProcessCode.hideRectangle();
+				qa_count++;
+				qa_select = 1;
+				popupQA = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
+				setStatusPopupQANext();
+				popupQANext = true;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
+				mainProcessCode.initRectangle();
+				mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
+			}
+		}else if (popupQANext){
+			// Only the first checkInput is compared with t; the second is used as a bool on its
+			// own, which gives the same result because t is always true.
+			if (t == mainProcessCode.checkInput(20000013) || mainProcessCode.checkInput(20000020)){
+				SoundCode.playSE(0,true);
+				// After the last question the hint opens directly; otherwise the next question is
+				// put up at once with the moment animations.
+				if (qa_count >= DataCode.QA_USE_MAX){
+					popupQANext = false;
+					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+					mainProcessCode.hideRectangle();
+					openHint2();
+				}else{
+					mainProcessCode.hideRectangle();
+					popupQANext = false;
+					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
+					setStatusPopupQA();
+					popupQA = true;
+					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
+					mainProcessCode.initRectangle();
+					mainProcessCode.showRectangle(0, 0, 1);
+				}
+			}
+		}else if (popupCheck){
+			// ignore_count is counted down on every press of this button. Once it reaches zero or
+			// less, the result is held back for DataCode.IGNORE_TIMER seconds; before that it is
+			// shown at once.
+			if (t == mainProcessCode.checkInput(20000021)){
+				MainProcessCode.ignore_count-=1;
+				if (MainProcessCode.ignore_count <= 0) Invoke("invoke_CHECK_ANSWER", DataCode.IGNORE_TIMER);
+				else  Invoke("invoke_CHECK_ANSWER", 0);
+			}
+			if (t == mainProcessCode.checkInput(20000022)){
+				SoundCode.playSE(0,true);
+				popupCheck = false;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+			}
+		}else{
+			x = -1;
+			if (t == mainProcessCode.checkInput(30000000)) x=0;
+			if (t == mainProcessCode.checkInput(30000001)) x=1;
+			if (t == mainProcessCode.checkInput(30000002)) x=2;
+			if (t == mainProcessCode.checkInput(30000003)) x=3;
+			if (t == mainProcessCode.checkInput(30000004)) x=4;
+			if (t == mainProcessCode.checkInput(30000005)) x=5;
+			if (t == mainProcessCode.checkInput(30000006)) x=6;
+			if (t == mainProcessCode.checkInput(30000007)) x=7;
+			if (t == mainProcessCode.checkInput(30000008)) x=8;
+			if (t == mainProcessCode.checkInput(30000009)) x=9;
+			if (t == mainProcessCode.checkInput(30000010)) x=10;
+			if (t == mainProcessCode.checkInput(30000011)) x=11;
+			if (t == mainProcessCode.checkInput(30000012)) x=12;
+			if (t == mainProcessCode.checkInput(30000013)) x=13;
+			// Only a piece whose pool slot is still WORD_UNUSE is moved, so tapping a piece
+			// already in the answer does nothing; at most one piece moves per frame because x
+			// keeps only the last matching button.
+			if (x != -1 && input_word_status[x] == WORD_UNUSE){
+				SoundCode.playSE(1,true);
+				setInputToShowWord(x);
+				checkFix();
+			}
+			x = -1;
+			if (t == mainProcessCode.checkInput(10000000)) x=0;
+			if (t == mainProcessCode.checkInput(10000001)) x=1;
+			if (t == mainProcessCode.checkInput(10000002)) x=2;
+			if (t == mainProcessCode.checkInput(10000003)) x=3;
+			if (t == mainProcessCode.checkInput(10000004)) x=4;
+			if (t == mainProcessCode.checkInput(10000005)) x=5;
+			if (t == mainProcessCode.checkInput(10000006)) x=6;
+			// Only a filled answer slot can be emptied; tapping an empty slot is ignored, so
+			// show_word_index is never read for an unfilled slot here.
+			if (x != -1 && show_word_status[x] == WORD_USE){
+				SoundCode.playSE(1,true);
+				setShowToInputWord(x);
+				checkFix();
+			}
+			if (t == mainProcessCode.checkInput(20000015)){
+				SoundCode.playSE(0,true);
+				popupCheck = true;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+			}
+			if (t == mainProcessCode.checkInput(20000016)){
+				SoundCode.playSE(0,true);
+				// Undo empties the slot most recently filled. show_word_last_index is not moved
+				// back after the undo, so a second undo press finds that slot already WORD_UNUSE
+				// and does nothing.
+				if (show_word_status[show_word_last_index] == WORD_USE) setShowToInputWord(show_word_last_index);
+				checkFix();
+			}
+			if (t == mainProcessCode.checkInput(20000014)){
+				SoundCode.playSE(0,true);
+				popupHint1 = true;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+			}
+			if (t == mainProcessCode.checkInput(20000018)){
+				SoundCode.playSE(0,true);
+				// The hint gates are checked in order: a hint already opened for this stage, then
+				// the free allowance of REVIEW_HINT_COUNT, then the survey if the player has
+				// reviewed, and otherwise a review request.
+				if (MainProcessCode.data_hint[(MainProcessCode.stage_selected + MainProcessCode.first_index)] == 1) openHint2();
+				else  if (MainProcessCode.data_hint_count < DataCode.REVIEW_HINT_COUNT){
+					// The free hint use is saved before the hint opens, so it stays counted after
+					// a restart.
+					MainProcessCode.data_hint_count+=1;
+					mainProcessCode.saveData();
+					openHint2();
+				}else if (MainProcessCode.data_is_review == 1){
+					hint_type = 0;
+					setStatusPopupHintCheck();
+					popupHintCheck = true;
+					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+				}else{
+					// Only hint_type is set on this path; the hint check popup is not opened here.
+					hint_type = 1;
+					MainProcessCode.show_review = true;
+					MainProcessCode.show_review_type = 1;
+					mainProcessCode.showReview(true);
+				}
+			}
+			if (t == mainProcessCode.checkInput(20000007)){
+				SoundCode.playSE(0,true);
+				setStatusPopupConfig();
+				popupConfig = true;
+				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+			}
+			if (t == mainProcessCode.checkInput(20000004)){
+				SoundCode.playSE(0,true);
+				mainProcessCode.setChangeState(4000, 0);
+			}
+		}
+	}
+	
+	public virtual void  openHint2 (){
+		popupHint2 = true;
+		mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint2/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+		// Marks the stage's hint as unlocked and saves it, so later presses open it with no gate.
+		MainProcessCode.data_hint[(MainProcessCode.stage_selected + MainProcessCode.first_index)] = 1;
+		mainProcessCode.saveData();
+	}
+	
+	public virtual void  invoke_CHECK_ANSWER (){
+		var  t= true;
+		
+		// Moves to state 7000 on a right answer and 6000 on a wrong one.
+		if (t == checkAnswer()) mainProcessCode.setChangeState(7000, 1);
+		else  mainProcessCode.setChangeState(6000, 1);
+	}
+	
+	public virtual void  Main (){}
+	
+	public PlayCode (){}
+}
