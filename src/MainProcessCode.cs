@@ -62,6 +62,25 @@ public class MainProcessCode : MonoBehaviour
     public const int STATE_PLAY = 5000;
     public const int STATE_MISS = 6000;
     public const int STATE_SUCCESS = 7000;
+    public const int TITLE_0_INIT = STATE_INTRO;
+    public const int MENU_0_INIT = STATE_MENU;
+    public const int MAIN_0_INIT = STATE_PLAY;
+    public const int MISS_0_INIT = STATE_MISS;
+    public const int MISS_QA_2_SEND_INIT = STATE_SUCCESS;
+    public const int SUB_STATE_0 = 0;
+    public const int SUB_STATE_1 = 1;
+    public const int INPUT_BUTTON_BACK = InputCode.INPUT_BUTTON_BACK;
+    public const int INPUT_BUTTON_CLOSE = InputCode.INPUT_BUTTON_CLOSE;
+    public const int INPUT_BUTTON_NO = InputCode.INPUT_BUTTON_NO;
+    public const int INPUT_BUTTON_SHARE = InputCode.INPUT_BUTTON_SHARE;
+    public const int INPUT_BUTTON_RETRY = InputCode.INPUT_BUTTON_RETRY;
+    public const int INPUT_BUTTON_ANSWER = InputCode.INPUT_BUTTON_ANSWER;
+    public const int INPUT_BUTTON_SELECT = InputCode.INPUT_BUTTON_NEXT;
+    public const int INPUT_BUTTON_MENU = InputCode.INPUT_BUTTON_LIST;
+    public const int INPUT_BUTTON_HOW = InputCode.INPUT_BUTTON_LINE_KEYGET;
+    public const int INPUT_BUTTON_DECISION = InputCode.INPUT_BUTTON_LINE_COMPLETE;
+    public const int INPUT_BUTTON_COPY = InputCode.INPUT_BUTTON_LINE_COPY;
+    public const int INPUT_BUTTON_URL = InputCode.INPUT_BUTTON_LINE_LINK;
     public const int RECTANGLE_TYPE_NORMAL = 0;
     public const int RECTANGLE_TYPE_TRAP = 1;
     public const int RECTANGLE_TYPE_COUNT_TRAP = 2;
@@ -70,6 +89,7 @@ public class MainProcessCode : MonoBehaviour
     public const int RESULT_NULL = 0;
     public const int RESULT_MISS = 1000;
     public const int RESULT_SUCCESS = 2000;
+    public const int FIREBASE_SHARE = 1;
     [NonSerialized]
     public static bool show_review = false;
     [NonSerialized]
@@ -188,6 +208,7 @@ public class MainProcessCode : MonoBehaviour
 
         loadFirebaseData();
         saveFirebaseData();
+        firebaseLaunch();
     }
 
     /// <summary>

@@ -79,7 +79,7 @@ public class  PlayCode  : MonoBehaviour
 		var  y= 0.0f;
 		var  z= "";
 		
-		(((objectPlayBase.transform.Find("anim/base/question_sprite") as Transform).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = (Instantiate(Resources.Load("Images/" + DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)), typeof(Sprite)) as Sprite) as Sprite));
+		((objectPlayBase.transform.Find("anim/base/question_sprite") as Transform).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = (Instantiate(Resources.Load("Images/" + DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)), typeof(Sprite)) as Sprite) as Sprite);
 		((objectPlayBase.transform.Find("popupHint1/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES((MainProcessCode.stage_selected + MainProcessCode.first_index));
 		((objectPlayBase.transform.Find("popupHint2/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES_2((MainProcessCode.stage_selected + MainProcessCode.first_index));
 	}
@@ -181,7 +181,7 @@ public class  PlayCode  : MonoBehaviour
 		// Centres the answer row on slots spaced 0.75 apart: for 5 slots the row moves to -0.375 *
 		// 4 = -1.5, so the slots sit at -1.5, -0.75, 0, 0.75 and 1.5 around its origin.
 		y = -0.375f * (x - 1);
-		((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition = new Vector3(y, ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.y), ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.z)));
+		(objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition = new Vector3(y, ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.y), ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.z));
 		
 		for (i = 0; i < WORD_SHOW_MAX; i++){
 			((objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "";

@@ -22,6 +22,10 @@ public class SoundCode : MonoBehaviour
     public static GameObject objectSoundSE2;
     public static GameObject objectSoundSE3;
 
+    public const int SE_SELECT = 0;
+    public const int SE_SPAWN = 1;
+    public const int SE_OPEN = 3;
+
     public static int bgm_index = -1;
     public static int se_count;
 
