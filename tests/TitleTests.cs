@@ -20,7 +20,7 @@ public class TitleTests
     [Fact]
     public void AHundredBlankTapsClearEveryStage()
     {
-        string output = new Game().Run("wait 1", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "tap", "screen", "tap", "tap INPUT_BUTTON_START", "wait 1", "screen");
+        string output = new Game().Run("wait 1", string.Concat(Enumerable.Repeat("tap\n", 99)) + "screen", "tap", "tap INPUT_BUTTON_START", "wait 1", "screen");
 
         Assert.Contains("intro_count:99", output);
         Assert.True(output.IndexOf("########## Debug Set Retention Data OK...") > output.IndexOf("> screen"));
