@@ -77,7 +77,7 @@ static class Program
         SoundCode sound = (SoundCode)system.Find("SoundCode").gameObject.Get(typeof(SoundCode));
         for (int i = 0; i < sound.bgmClip.Length; i++) sound.bgmClip[i] = new AudioClip { name = "bgm" + i };
         for (int i = 0; i < sound.seClip.Length; i++) sound.seClip[i] = new AudioClip { name = "se" + i };
-        foreach (string name in new[] { "ADGenerationMovieCode", "AdMobBannerCode", "AdMobInterstitialCode", "AdMobMediumRectangleCode", "AdMobMediumRectangleCode2", "AdMobNativeExpressAdCode", "AdMobRewardVideoCode", "FirebaseAnalyticsCode", "FiveAdObject", "IgaworksAndroidInit", "IronSourceCode", "NativeDialogCode", "Sap2Tcp2Share", "SimpleAndroidNotificationsCode", "TTADCode", "UniClipboardCode" })
+        foreach (string name in new[] { "ADGenerationMovieCode", "ADGenerationRectangleCode", "AdMobBannerCode", "AdMobInterstitialCode", "AdMobMediumRectangleCode", "AdMobMediumRectangleCode2", "AdMobNativeExpressAdCode", "AdMobRewardVideoCode", "FirebaseAnalyticsCode", "FiveAdObject", "IgaworksAndroidInit", "IronSourceCode", "NativeDialogCode", "Sap2Tcp2Share", "SimpleAndroidNotificationsCode", "TTADCode", "UniClipboardCode" })
             Root(name);
         Root("MaioInitializer").AddComponent(typeof(MaioInitializer));
         Root("DebugText").AddComponent(typeof(TextMesh));

@@ -1167,18 +1167,24 @@ public class MainProcessCode : MonoBehaviour
 
     public virtual void setupADGRectangle()
     {
+        GameObject.Find("ADGenerationRectangleCode").SendMessage("callSetup");
+        loadADGRectangle();
     }
 
     public virtual void showADGRectangle(int type)
     {
+        GameObject.Find("ADGenerationRectangleCode").SendMessage("callShow", type);
     }
 
     public virtual void hideADGRectangle()
     {
+        GameObject.Find("ADGenerationRectangleCode").SendMessage("callHide");
+        loadADGRectangle();
     }
 
     public virtual void loadADGRectangle()
     {
+        GameObject.Find("ADGenerationRectangleCode").SendMessage("callLoad");
     }
 
     /// <summary>

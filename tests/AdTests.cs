@@ -54,7 +54,7 @@ public class AdTests
     [Theory]
     [InlineData("100,0,0", "show ad num:0\nAdMobMediumRectangleCode.ShowMediumRectangle(0)")]
     [InlineData("0,100,0", "show ad num:1\nFiveAdCustomLayout.Add(390, 1632)")]
-    [InlineData("0,0,100", "show ad num:2\n> screen")]
+    [InlineData("0,0,100", "show ad num:2\nADGenerationRectangleCode.callShow(0)")]
     public void ThePercentStringPicksTheNetwork(string percent, string shown)
     {
         string output = new Game().Run("config Android_normal_rectangle_percent " + percent, Game.Stage(1001), Verdict, "wait 1", "screen");
