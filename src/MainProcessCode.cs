@@ -930,7 +930,9 @@ public class MainProcessCode : MonoBehaviour
                         else
                         {
                             GameObject.Find("AdMobMediumRectangleCode").SendMessage("HideMediumRectangle", 0);
-                            hideFive();
+                            // Only a shown Five ad is removed: hideFive rebuilds the layout
+                            // unloaded, and the pick below may show Five in the trap slot.
+                            if (five_show_flag) hideFive();
                             hideADGRectangle();
                         }
                         // In the trap case the pick is made outside the USE_RECTANGLE2 branch, so

@@ -1,6 +1,6 @@
 // Stand-ins for the ad, reward and sharing SDKs (Five, maio, Rakuten Reward, SocialConnector). The
-// services are not rebuilt: an ad loads blank, no video is ever ready, there are no rewards, and
-// what would reach a service is printed.
+// services are not rebuilt: an ad loads blank by the next frame, no video is ever ready, there are
+// no rewards, and what would reach a service is printed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -39,7 +39,8 @@ public static class FiveAd
 
 public class FiveAdCustomLayout
 {
-    FiveAdState state = FiveAdState.NotLoaded;
+    // The ad arrives after the frame that asked for it, as a network load would.
+    float loadTime = -1;
     int width;
     int height;
 
@@ -49,14 +50,14 @@ public class FiveAdCustomLayout
 
     public void LoadAd()
     {
-        state = FiveAdState.Loaded;
+        loadTime = Time.time;
         width = 300;
         height = 250;
     }
 
     public FiveAdState GetState()
     {
-        return state;
+        return (loadTime >= 0 && Time.time > loadTime) ? FiveAdState.Loaded : FiveAdState.NotLoaded;
     }
 
     public int GetWidth()

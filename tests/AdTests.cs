@@ -52,12 +52,13 @@ public class AdTests
     }
 
     [Theory]
-    [InlineData("100,0,0", "show ad num:0\nAdMobMediumRectangleCode.ShowMediumRectangle(0)")]
-    [InlineData("0,100,0", "show ad num:1\nFiveAdCustomLayout.Add(390, 1632)")]
-    [InlineData("0,0,100", "show ad num:2\nADGenerationRectangleCode.callShow(0)")]
-    public void ThePercentStringPicksTheNetwork(string percent, string shown)
+    [InlineData("normal_rectangle_percent 100,0,0", "show ad num:0\nAdMobMediumRectangleCode.ShowMediumRectangle(0)")]
+    [InlineData("normal_rectangle_percent 0,100,0", "show ad num:1\nFiveAdCustomLayout.Add(390, 1632)")]
+    [InlineData("normal_rectangle_percent 0,0,100", "show ad num:2\nADGenerationRectangleCode.callShow(0)")]
+    [InlineData("trap_rectangle_percent 0,100,0\nconfig trap_count0 1", "show ad num:1\nFiveAdCustomLayout.Add(390, 797)")]
+    public void ThePercentStringPicksTheNetwork(string setting, string shown)
     {
-        string output = new Game().Run("config Android_normal_rectangle_percent " + percent, Game.Stage(1001), Verdict, "wait 1", "screen");
+        string output = new Game().Run("config Android_" + setting, Game.Stage(1001), Verdict, "wait 2", "screen");
 
         Assert.Contains(shown, output);
     }
