@@ -356,9 +356,15 @@ public class InputCode : MonoBehaviour
                 }
                 else
                 {
-                    // Stationary and Canceled phases both land here. The scale of a pressed object
-                    // is left as it is.
+                    // Stationary and Canceled phases both land here. A held press keeps its object;
+                    // a canceled one is shrunk and forgotten, as when a drag leaves every collider.
                     input_status[i] = INPUT_NULL;
+                    if (Input.GetTouch(i).phase == TouchPhase.Canceled && hitObject2D != null)
+                    {
+                        hitObject2D.transform.localScale = new Vector2(SCALE_OFF, SCALE_OFF);
+                        hitObject2D = null;
+                        input_rollover_status[i] = 0;
+                    }
                 }
             }
             // In single mode, two equal slots are collapsed so the value is reported once. For

@@ -1210,20 +1210,19 @@ public class MainProcessCode : MonoBehaviour
 
         // num is in 1..100, because Random.Range(int, int) excludes the upper bound.
         int num = UnityEngine.Random.Range(0, 100) + 1;
-        // Each non-zero range uses a closed upper bound, and the next range starts at the previous
-        // upper bound, so a shared boundary value goes to the later network. With "50,30,20": num
-        // 50 gives Five (1) because it also passes the Five check, num 51..80 gives Five, and 80
-        // gives the third network (2). If no branch matches, for example when the percents add up
-        // to less than 100, the default result 0 is returned.
+        // Each non-zero range uses a closed upper bound, and the next range starts just above the
+        // previous upper bound. With "50,30,20": num 1..50 gives AdMob (0), 51..80 gives Five (1)
+        // and 81..100 gives the third network (2). If no branch matches, for example when the
+        // percents add up to less than 100, the default result 0 is returned.
         if (percent_admob != 0 && 0 <= num && num <= percent_admob)
         {
             result = 0;
         }
-        if (percent_five != 0 && percent_admob <= num && num <= percent_admob + percent_five)
+        if (percent_five != 0 && percent_admob < num && num <= percent_admob + percent_five)
         {
             result = 1;
         }
-        if (percent_adg != 0 && percent_admob + percent_five <= num && num <= percent_admob + percent_five + percent_adg)
+        if (percent_adg != 0 && percent_admob + percent_five < num && num <= percent_admob + percent_five + percent_adg)
         {
             result = 2;
         }

@@ -165,7 +165,8 @@ namespace UnityEngine
     {
         Began,
         Moved,
-        Ended
+        Ended,
+        Canceled
     }
 
     public struct Touch
