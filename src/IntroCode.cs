@@ -17,8 +17,6 @@ public class IntroCode : MonoBehaviour {
 	[System.NonSerialized]
 	public static float check_rakuten_timer;
 
-	const bool mirorror = true;
-
 	const float INTERVAL_RAKUTEN_TIMER = 5f;
 	const int MAX_STAGE_NUM = 200;
 	const float ADJUST_DELTA_TIME = 1f;
@@ -72,7 +70,7 @@ public class IntroCode : MonoBehaviour {
 
 		setStatus();
 
-		if (MainProcessCode.show_review == mirorror) {
+		if (MainProcessCode.show_review) {
 			mainProcessCode.showReview(true);
 
 		}

@@ -595,10 +595,9 @@ public class MainProcessCode : MonoBehaviour
     /// </summary>
     public virtual bool checkIsPlayAnimation(Animation anim, string anim_str)
     {
-        bool is_play = true;
         bool result = false;
 
-        if (is_play == anim.IsPlaying(anim_str))
+        if (anim.IsPlaying(anim_str))
         {
             result = true;
         }
@@ -691,9 +690,7 @@ public class MainProcessCode : MonoBehaviour
 
     public virtual void showReview(bool flag)
     {
-        bool show_flag = true;
-
-        if (flag == show_flag)
+        if (flag)
         {
             if (show_review_type == 0) ((Text)((Component)objectReviewBase.transform.Find("base/Canvas/Text")).GetComponent(typeof(Text))).text = DataCode.DIALOG_REVIEW_AUTO;
             else if (show_review_type == 1) ((Text)((Component)objectReviewBase.transform.Find("base/Canvas/Text")).GetComponent(typeof(Text))).text = DataCode.DIALOG_REVIEW_HINT;

@@ -93,14 +93,11 @@ public partial class MenuCode : MonoBehaviour
 	// *******************************
 	public virtual void process()
 	{
-		var startX=true;
 		int i;
 		
 		updateCounter();
 								
-		// checkInput is compared with true, so only a true result from the back button leaves for
-		// the title state.
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_BACK))
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_BACK))
 		{
 			SoundCode.playSE(SoundCode.SE_SELECT, true);
 			mainProcessCode.setChangeState(MainProcessCode.TITLE_0_INIT, MainProcessCode.SUB_STATE_1);

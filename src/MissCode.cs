@@ -203,14 +203,13 @@ public class MissCode : MonoBehaviour
 	// *******************************
 	public virtual void process()
 	{
-		var startX=true;
 		string str=string.Empty;
 		
 		// The branches are exclusive, so popup flags must be cleared before another is set or
 		// input would go to the wrong popup.
 		if(popupShow){
 						
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_BACK) || startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_BACK) || mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupShow=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupShow/anim").GetComponent(typeof(Animation)) as Animation, "popup_moment_out");
@@ -234,7 +233,7 @@ public class MissCode : MonoBehaviour
 				
 		}else if(popupAnswerCheck){
 
-		if(startX==mainProcessCode.checkInput(20000015)){
+		if(mainProcessCode.checkInput(20000015)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupAnswerCheck=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupAnswerCheck/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -249,7 +248,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.showRectangle(0, 0, 1);
 		}
 
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupAnswerCheck=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupAnswerCheck/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -258,7 +257,7 @@ public class MissCode : MonoBehaviour
 		
 		}else if(popupQA){
 		
-		if(startX==mainProcessCode.checkInput(20000015)){
+		if(mainProcessCode.checkInput(20000015)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
 		// qa_count is incremented before setStatusPopupQANext, which compares it with QA_USE_MAX
@@ -274,7 +273,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
 		}
 			
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_NO)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_NO)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
 		qa_count++;
@@ -290,7 +289,7 @@ public class MissCode : MonoBehaviour
 						
 		}else if(popupQANext){
 		
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_SELECT) || startX==mainProcessCode.checkInput(20000020)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_SELECT) || mainProcessCode.checkInput(20000020)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		// After the last question the survey leads to the answer send state; otherwise a fresh
 		// question is set up and shown.
@@ -313,7 +312,7 @@ public class MissCode : MonoBehaviour
 						
 		}else if(popupLine1){
 				
-		if(startX==mainProcessCode.checkInput(20000024)){
+		if(mainProcessCode.checkInput(20000024)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine1=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -321,7 +320,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.showRectangle(0, 0, 0);
 		}
 		
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_HOW)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_HOW)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine1=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -330,7 +329,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine2/anim").GetComponent(typeof(Animation)) as Animation, "popup_in");
 		}
 		
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_DECISION)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_DECISION)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine1=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -351,7 +350,7 @@ public class MissCode : MonoBehaviour
 		}else if(popupLine2){
 
 		// Returning from the help popup reopens the keyword entry without clearing what was typed.
-		if(startX==mainProcessCode.checkInput(20000024)){
+		if(mainProcessCode.checkInput(20000024)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine2=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine2/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -359,20 +358,20 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_in");
 		}
 		
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_COPY)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_COPY)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		GameObject.Find("UniClipboardCode").SendMessage("set", DataCode.LINE_APP_NAME);
 		GameObject.Find("NativeDialogCode").SendMessage("showDialogLineCopy", "コピーしました。,OK");
 		}
 		
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_URL)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_URL)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		Application.OpenURL("https://line.me/R/ti/p/%40example-account");
 		}
 		
 		}else if(popupLineError){
 
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLineError=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLineError/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -383,20 +382,20 @@ public class MissCode : MonoBehaviour
 		}else{
 						
 		// This branch runs only when no popup is open and handles the base failure-screen buttons.
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_MENU)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_MENU)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
 		mainProcessCode.setChangeState(MainProcessCode.MENU_0_INIT, MainProcessCode.SUB_STATE_0);
 		}
 
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_SHARE)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_SHARE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		// The image ID uses the stage index plus the group offset without the +1 used for
 		// analytics.
 		mainProcessCode.shareCall(MainProcessCode.FIREBASE_SHARE, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID(MainProcessCode.stage_selected+MainProcessCode.first_index));
 		}
 
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_RETRY)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_RETRY)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
 		//アナリティクス
@@ -404,7 +403,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.setChangeState(MainProcessCode.MAIN_0_INIT, MainProcessCode.SUB_STATE_0);
 		}
 	
-		if(startX==mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_ANSWER)){
+		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_ANSWER)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		// With the account feature on, a saved keyword flag goes straight to the answer; otherwise
 		// the keyword popup opens. With it off, the survey path through popupAnswerCheck is used.

@@ -316,26 +316,25 @@ public class  PlayCode  : MonoBehaviour
 	/// chain; the play area reacts only when no popup is open.
 	/// </summary>
 	public virtual void  process (){
-		var  t= true;
 		var  i= 0;
 		var  x= 0;
 		var  y= "";
 		
 		if (popupConfig){
-			if (t == mainProcessCode.checkInput(20000005)){
+			if (mainProcessCode.checkInput(20000005)){
 				SoundCode.playSE(0,true);
 				popupConfig = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
-			if (t == mainProcessCode.checkInput(20000000)){
+			if (mainProcessCode.checkInput(20000000)){
 				SoundCode.playSE(0,true);
 				mainProcessCode.reviewCall();
 			}
-			if (t == mainProcessCode.checkInput(20000006)){
+			if (mainProcessCode.checkInput(20000006)){
 				SoundCode.playSE(0,true);
 				mainProcessCode.shareCall(0, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)));
 			}
-			if (t == mainProcessCode.checkInput(20000001)){
+			if (mainProcessCode.checkInput(20000001)){
 				MainProcessCode.data_volume=0;
 				SoundCode.setBGMVolume(MainProcessCode.data_volume);
 				SoundCode.setSEVolume(MainProcessCode.data_volume);
@@ -343,7 +342,7 @@ public class  PlayCode  : MonoBehaviour
 				setStatusPopupConfig();
 				SoundCode.playSE(0,true);
 			}
-			if (t == mainProcessCode.checkInput(20000002)){
+			if (mainProcessCode.checkInput(20000002)){
 				MainProcessCode.data_volume=1;
 				SoundCode.setBGMVolume(MainProcessCode.data_volume);
 				SoundCode.setSEVolume(MainProcessCode.data_volume);
@@ -352,12 +351,12 @@ public class  PlayCode  : MonoBehaviour
 				SoundCode.playSE(0,true);
 			}
 		}else if (popupHintCheck){
-			if (t == mainProcessCode.checkInput(20000005)){
+			if (mainProcessCode.checkInput(20000005)){
 				SoundCode.playSE(0,true);
 				popupHintCheck = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
-			if (t == mainProcessCode.checkInput(20000015)){
+			if (mainProcessCode.checkInput(20000015)){
 				SoundCode.playSE(0,true);
 				popupHintCheck = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
@@ -384,19 +383,19 @@ public class  PlayCode  : MonoBehaviour
 				}
 			}
 		}else if (popupHint1){
-			if (t == mainProcessCode.checkInput(20000005)){
+			if (mainProcessCode.checkInput(20000005)){
 				SoundCode.playSE(0,true);
 				popupHint1 = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else if (popupHint2){
-			if (t == mainProcessCode.checkInput(20000005)){
+			if (mainProcessCode.checkInput(20000005)){
 				SoundCode.playSE(0,true);
 				popupHint2 = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint2/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else if (popupQA){
-			if (t == mainProcessCode.checkInput(20000015)){
+			if (mainProcessCode.checkInput(20000015)){
 				SoundCode.playSE(0,true);
 				mainProcessCode.hideRectangle();
 				qa_count++;
@@ -409,7 +408,7 @@ public class  PlayCode  : MonoBehaviour
 				mainProcessCode.initRectangle();
 				mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
 			}
-			if (t == mainProcessCode.checkInput(20000016)){
+			if (mainProcessCode.checkInput(20000016)){
 				SoundCode.playSE(0,true);
 				mainProcessCode.hideRectangle();
 				qa_count++;
@@ -423,9 +422,7 @@ public class  PlayCode  : MonoBehaviour
 				mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
 			}
 		}else if (popupQANext){
-			// Only the first checkInput is compared with t; the second is used as a bool on its
-			// own, which gives the same result because t is always true.
-			if (t == mainProcessCode.checkInput(20000013) || mainProcessCode.checkInput(20000020)){
+			if (mainProcessCode.checkInput(20000013) || mainProcessCode.checkInput(20000020)){
 				SoundCode.playSE(0,true);
 				// After the last question the hint opens directly; otherwise the next question is
 				// put up at once with the moment animations.
@@ -449,32 +446,32 @@ public class  PlayCode  : MonoBehaviour
 			// ignore_count is counted down on every press of this button. Once it reaches zero or
 			// less, the result is held back for DataCode.IGNORE_TIMER seconds; before that it is
 			// shown at once.
-			if (t == mainProcessCode.checkInput(20000021)){
+			if (mainProcessCode.checkInput(20000021)){
 				MainProcessCode.ignore_count-=1;
 				if (MainProcessCode.ignore_count <= 0) Invoke("invoke_CHECK_ANSWER", DataCode.IGNORE_TIMER);
 				else  Invoke("invoke_CHECK_ANSWER", 0);
 			}
-			if (t == mainProcessCode.checkInput(20000022)){
+			if (mainProcessCode.checkInput(20000022)){
 				SoundCode.playSE(0,true);
 				popupCheck = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else{
 			x = -1;
-			if (t == mainProcessCode.checkInput(30000000)) x=0;
-			if (t == mainProcessCode.checkInput(30000001)) x=1;
-			if (t == mainProcessCode.checkInput(30000002)) x=2;
-			if (t == mainProcessCode.checkInput(30000003)) x=3;
-			if (t == mainProcessCode.checkInput(30000004)) x=4;
-			if (t == mainProcessCode.checkInput(30000005)) x=5;
-			if (t == mainProcessCode.checkInput(30000006)) x=6;
-			if (t == mainProcessCode.checkInput(30000007)) x=7;
-			if (t == mainProcessCode.checkInput(30000008)) x=8;
-			if (t == mainProcessCode.checkInput(30000009)) x=9;
-			if (t == mainProcessCode.checkInput(30000010)) x=10;
-			if (t == mainProcessCode.checkInput(30000011)) x=11;
-			if (t == mainProcessCode.checkInput(30000012)) x=12;
-			if (t == mainProcessCode.checkInput(30000013)) x=13;
+			if (mainProcessCode.checkInput(30000000)) x=0;
+			if (mainProcessCode.checkInput(30000001)) x=1;
+			if (mainProcessCode.checkInput(30000002)) x=2;
+			if (mainProcessCode.checkInput(30000003)) x=3;
+			if (mainProcessCode.checkInput(30000004)) x=4;
+			if (mainProcessCode.checkInput(30000005)) x=5;
+			if (mainProcessCode.checkInput(30000006)) x=6;
+			if (mainProcessCode.checkInput(30000007)) x=7;
+			if (mainProcessCode.checkInput(30000008)) x=8;
+			if (mainProcessCode.checkInput(30000009)) x=9;
+			if (mainProcessCode.checkInput(30000010)) x=10;
+			if (mainProcessCode.checkInput(30000011)) x=11;
+			if (mainProcessCode.checkInput(30000012)) x=12;
+			if (mainProcessCode.checkInput(30000013)) x=13;
 			// Only a piece whose pool slot is still WORD_UNUSE is moved, so tapping a piece
 			// already in the answer does nothing; at most one piece moves per frame because x
 			// keeps only the last matching button.
@@ -484,13 +481,13 @@ public class  PlayCode  : MonoBehaviour
 				checkFix();
 			}
 			x = -1;
-			if (t == mainProcessCode.checkInput(10000000)) x=0;
-			if (t == mainProcessCode.checkInput(10000001)) x=1;
-			if (t == mainProcessCode.checkInput(10000002)) x=2;
-			if (t == mainProcessCode.checkInput(10000003)) x=3;
-			if (t == mainProcessCode.checkInput(10000004)) x=4;
-			if (t == mainProcessCode.checkInput(10000005)) x=5;
-			if (t == mainProcessCode.checkInput(10000006)) x=6;
+			if (mainProcessCode.checkInput(10000000)) x=0;
+			if (mainProcessCode.checkInput(10000001)) x=1;
+			if (mainProcessCode.checkInput(10000002)) x=2;
+			if (mainProcessCode.checkInput(10000003)) x=3;
+			if (mainProcessCode.checkInput(10000004)) x=4;
+			if (mainProcessCode.checkInput(10000005)) x=5;
+			if (mainProcessCode.checkInput(10000006)) x=6;
 			// Only a filled answer slot can be emptied; tapping an empty slot is ignored, so
 			// show_word_index is never read for an unfilled slot here.
 			if (x != -1 && show_word_status[x] == WORD_USE){
@@ -498,12 +495,12 @@ public class  PlayCode  : MonoBehaviour
 				setShowToInputWord(x);
 				checkFix();
 			}
-			if (t == mainProcessCode.checkInput(20000015)){
+			if (mainProcessCode.checkInput(20000015)){
 				SoundCode.playSE(0,true);
 				popupCheck = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
-			if (t == mainProcessCode.checkInput(20000016)){
+			if (mainProcessCode.checkInput(20000016)){
 				SoundCode.playSE(0,true);
 				// Undo empties the slot most recently filled. show_word_last_index is not moved
 				// back after the undo, so a second undo press finds that slot already WORD_UNUSE
@@ -511,12 +508,12 @@ public class  PlayCode  : MonoBehaviour
 				if (show_word_status[show_word_last_index] == WORD_USE) setShowToInputWord(show_word_last_index);
 				checkFix();
 			}
-			if (t == mainProcessCode.checkInput(20000014)){
+			if (mainProcessCode.checkInput(20000014)){
 				SoundCode.playSE(0,true);
 				popupHint1 = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
-			if (t == mainProcessCode.checkInput(20000018)){
+			if (mainProcessCode.checkInput(20000018)){
 				SoundCode.playSE(0,true);
 				// The hint gates are checked in order: a hint already opened for this stage, then
 				// the free allowance of REVIEW_HINT_COUNT, then the survey if the player has
@@ -541,13 +538,13 @@ public class  PlayCode  : MonoBehaviour
 					mainProcessCode.showReview(true);
 				}
 			}
-			if (t == mainProcessCode.checkInput(20000007)){
+			if (mainProcessCode.checkInput(20000007)){
 				SoundCode.playSE(0,true);
 				setStatusPopupConfig();
 				popupConfig = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
-			if (t == mainProcessCode.checkInput(20000004)){
+			if (mainProcessCode.checkInput(20000004)){
 				SoundCode.playSE(0,true);
 				mainProcessCode.setChangeState(4000, 0);
 			}
@@ -563,10 +560,8 @@ public class  PlayCode  : MonoBehaviour
 	}
 	
 	public virtual void  invoke_CHECK_ANSWER (){
-		var  t= true;
-		
 		// Moves to state 7000 on a right answer and 6000 on a wrong one.
-		if (t == checkAnswer()) mainProcessCode.setChangeState(7000, 1);
+		if (checkAnswer()) mainProcessCode.setChangeState(7000, 1);
 		else  mainProcessCode.setChangeState(6000, 1);
 	}
 	

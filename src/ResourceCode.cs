@@ -63,7 +63,6 @@ public class ResourceCode : MonoBehaviour
     #region process
     public virtual void process()
     {
-        bool ac = true;
         int i;
         int j;
         bool b ;
@@ -178,7 +177,7 @@ public class ResourceCode : MonoBehaviour
                 break;
 
             case 3:
-                if (ac == mainProcessCode.checkInput(20000010))
+                if (mainProcessCode.checkInput(20000010))
                 {
                     SoundCode.playSE(0, true);
                     // Going back to sub-state 0 starts a new fetch coroutine on the next process

@@ -129,12 +129,11 @@ public class SiriesCode : MonoBehaviour
     #region process
     public virtual void process()
     {
-        bool ac = true;
         int i;
 
         #region 共通
         // Goes back to state 2000 and, if maio has an ad ready, plays it on the way out.
-        if (ac == mainProcessCode.checkInput(20000004))
+        if (mainProcessCode.checkInput(20000004))
         {
             SoundCode.playSE(0, true);
             mainProcessCode.setChangeState(2000, 0);

@@ -85,11 +85,9 @@ public class SoundCode : MonoBehaviour
     /// </summary>
     public static void playSE(int num, bool count_use)
     {
-        bool ac = true;
-
         AudioSource audioSource = null;
 
-        if (count_use == ac)
+        if (count_use)
         {
 
             if (se_count == 0)

@@ -99,7 +99,6 @@ public class SuccessCode : MonoBehaviour
     #region process
     public virtual void process()
     {
-        bool ac = true;
         int i;
         int j;
 
@@ -107,7 +106,7 @@ public class SuccessCode : MonoBehaviour
         // only after it is dismissed.
         if (popupShow)
         {
-            if (ac == mainProcessCode.checkInput(20000004) || ac == mainProcessCode.checkInput(20000005))
+            if (mainProcessCode.checkInput(20000004) || mainProcessCode.checkInput(20000005))
             {
                 SoundCode.playSE(0, true);
                 mainProcessCode.firebaseClear(MainProcessCode.stage_selected + MainProcessCode.first_index + 1);
@@ -165,20 +164,20 @@ public class SuccessCode : MonoBehaviour
         else
         {
 
-            if (ac == mainProcessCode.checkInput(20000017))
+            if (mainProcessCode.checkInput(20000017))
             {
                 SoundCode.playSE(0, true);
                 mainProcessCode.hideRectangle();
                 mainProcessCode.setChangeState(4000, 0);
             }
 
-            if (ac == mainProcessCode.checkInput(20000006))
+            if (mainProcessCode.checkInput(20000006))
             {
                 SoundCode.playSE(0, true);
                 mainProcessCode.shareCall(2, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID(MainProcessCode.stage_selected + MainProcessCode.first_index));
             }
 
-            if (ac == mainProcessCode.checkInput(20000013))
+            if (mainProcessCode.checkInput(20000013))
             {
                 SoundCode.playSE(0, true);
                 MainProcessCode.stage_selected = MainProcessCode.stage_selected + 1;
