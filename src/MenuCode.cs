@@ -40,8 +40,8 @@ public partial class MenuCode : MonoBehaviour
 		// overlap.
 		mainProcessCode.destroyAll();
 		
-		MainProcessCode.main_state=MainProcessCode.MENU_0_INIT;
-		MainProcessCode.sub_state=MainProcessCode.SUB_STATE_0;
+		MainProcessCode.main_state=MainProcessCode.STATE_MENU;
+		MainProcessCode.sub_state=0;
 		MainProcessCode.wait_timer=0;
 		
 		objectMenuBase=Instantiate(prefabMenuBase) as GameObject;
@@ -97,10 +97,10 @@ public partial class MenuCode : MonoBehaviour
 		
 		updateCounter();
 								
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_BACK))
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK))
 		{
 			SoundCode.playSE(SoundCode.SE_SELECT, true);
-			mainProcessCode.setChangeState(MainProcessCode.TITLE_0_INIT, MainProcessCode.SUB_STATE_1);
+			mainProcessCode.setChangeState(MainProcessCode.STATE_INTRO, 1);
 		}
 		
 		// A return of -1 means no cell button was pressed; any other value is taken as the stage
@@ -116,7 +116,7 @@ public partial class MenuCode : MonoBehaviour
 			// The analytics stage number is the group offset plus the local index plus one, so
 			// stage 0 of a group starting at index 10 is reported as 11.
 			mainProcessCode.firebasePlayStage(MainProcessCode.stage_selected+MainProcessCode.first_index+1);
-			mainProcessCode.setChangeState(MainProcessCode.MAIN_0_INIT, MainProcessCode.SUB_STATE_0);
+			mainProcessCode.setChangeState(MainProcessCode.STATE_PLAY, 0);
 		}
 	}
 }

@@ -57,8 +57,8 @@ public class MissCode : MonoBehaviour
 	{
 		mainProcessCode.destroyAll();
 		
-		MainProcessCode.main_state=MainProcessCode.MISS_0_INIT;
-		MainProcessCode.sub_state=MainProcessCode.SUB_STATE_0;
+		MainProcessCode.main_state=MainProcessCode.STATE_MISS;
+		MainProcessCode.sub_state=0;
 		MainProcessCode.wait_timer=0;
 		
 		objectMissBase=Instantiate(prefabMissBase) as GameObject;
@@ -209,7 +209,7 @@ public class MissCode : MonoBehaviour
 		// input would go to the wrong popup.
 		if(popupShow){
 						
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_BACK) || mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK) || mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupShow=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupShow/anim").GetComponent(typeof(Animation)) as Animation, "popup_moment_out");
@@ -248,7 +248,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.showRectangle(0, 0, 1);
 		}
 
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupAnswerCheck=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupAnswerCheck/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -273,7 +273,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
 		}
 			
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_NO)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
 		qa_count++;
@@ -289,15 +289,15 @@ public class MissCode : MonoBehaviour
 						
 		}else if(popupQANext){
 		
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_SELECT) || mainProcessCode.checkInput(20000020)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NEXT) || mainProcessCode.checkInput(20000020)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
-		// After the last question the survey leads to the answer send state; otherwise a fresh
+		// After the last question the survey leads to the success screen; otherwise a fresh
 		// question is set up and shown.
 		if(qa_count>=DataCode.QA_USE_MAX){
 		popupQANext=false; 
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupQANext/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
 		mainProcessCode.hideRectangle();
-		mainProcessCode.setChangeState(MainProcessCode.MISS_QA_2_SEND_INIT, MainProcessCode.SUB_STATE_1);
+		mainProcessCode.setChangeState(MainProcessCode.STATE_SUCCESS, 1);
 		}else{
 		mainProcessCode.hideRectangle();	
 		popupQANext=false;
@@ -320,7 +320,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.showRectangle(0, 0, 0);
 		}
 		
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_HOW)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_KEYGET)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine1=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -329,7 +329,7 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine2/anim").GetComponent(typeof(Animation)) as Animation, "popup_in");
 		}
 		
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_DECISION)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_COMPLETE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine1=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -339,7 +339,7 @@ public class MissCode : MonoBehaviour
 		if(str==DataCode.LINE_KEYWARD){
 		MainProcessCode.data_line_keyward=1;
 		mainProcessCode.saveData();
-		mainProcessCode.setChangeState(MainProcessCode.MISS_QA_2_SEND_INIT, MainProcessCode.SUB_STATE_1);
+		mainProcessCode.setChangeState(MainProcessCode.STATE_SUCCESS, 1);
 		}else{
 		// On a mismatch the error popup opens, and closing it returns to the keyword entry popup.
 		popupLineError=true;
@@ -358,20 +358,20 @@ public class MissCode : MonoBehaviour
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_in");
 		}
 		
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_COPY)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_COPY)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		GameObject.Find("UniClipboardCode").SendMessage("set", DataCode.LINE_APP_NAME);
 		GameObject.Find("NativeDialogCode").SendMessage("showDialogLineCopy", "コピーしました。,OK");
 		}
 		
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_URL)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_LINK)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		Application.OpenURL("https://line.me/R/ti/p/%40example-account");
 		}
 		
 		}else if(popupLineError){
 
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_CLOSE)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLineError=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLineError/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -382,35 +382,35 @@ public class MissCode : MonoBehaviour
 		}else{
 						
 		// This branch runs only when no popup is open and handles the base failure-screen buttons.
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_MENU)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LIST)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
-		mainProcessCode.setChangeState(MainProcessCode.MENU_0_INIT, MainProcessCode.SUB_STATE_0);
+		mainProcessCode.setChangeState(MainProcessCode.STATE_MENU, 0);
 		}
 
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_SHARE)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHARE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		// The image ID uses the stage index plus the group offset without the +1 used for
 		// analytics.
 		mainProcessCode.shareCall(MainProcessCode.FIREBASE_SHARE, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID(MainProcessCode.stage_selected+MainProcessCode.first_index));
 		}
 
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_RETRY)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_RETRY)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
 		//アナリティクス
 		mainProcessCode.firebasePlayStage(MainProcessCode.stage_selected+MainProcessCode.first_index+1);
-		mainProcessCode.setChangeState(MainProcessCode.MAIN_0_INIT, MainProcessCode.SUB_STATE_0);
+		mainProcessCode.setChangeState(MainProcessCode.STATE_PLAY, 0);
 		}
 	
-		if(mainProcessCode.checkInput(MainProcessCode.INPUT_BUTTON_ANSWER)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_ANSWER)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		// With the account feature on, a saved keyword flag goes straight to the answer; otherwise
 		// the keyword popup opens. With it off, the survey path through popupAnswerCheck is used.
 		if(DataCode.USE_LINE==1)//LINEアカウントの記入機能あり
 		{
 				if(MainProcessCode.data_line_keyward==1){
-				mainProcessCode.setChangeState(MainProcessCode.MISS_QA_2_SEND_INIT, MainProcessCode.SUB_STATE_1);
+				mainProcessCode.setChangeState(MainProcessCode.STATE_SUCCESS, 1);
 				}else{
 				popupLine1=true;
 				setStatusPopupLine1();
