@@ -16,7 +16,7 @@ public class ConnectionCode : UnityEngine.MonoBehaviour
     [System.NonSerialized]
     public const int CONNECTION_ERROR = 3000;
     [System.NonSerialized]
-    public static int connection_status = 0;
+    public static int connection_status = CONNECTION_NULL;
     [System.NonSerialized]
     public static float connection_progress;
     [System.NonSerialized]
@@ -50,7 +50,7 @@ public class ConnectionCode : UnityEngine.MonoBehaviour
             // Each of the 200 "element0".."element199" entries fills 24 consecutive slots of
             // DataCode.DATA_TABLE; element 3 fills slots 72 to 95. The whole payload must carry
             // all 200, since a missing key throws and fails the whole download.
-            for (index = 0; index < 200; index++)
+            for (index = 0; index < DataCode.STAGE_MAX; index++)
             {
                 System.Collections.Generic.Dictionary<string, object> dict_data_element = dict_data["element" + index] as System.Collections.Generic.Dictionary<string, object>;
                 // The slot order here is the layout readers of DATA_TABLE index by; STAGE_ID sits
@@ -222,7 +222,7 @@ public class ConnectionCode : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void connectionNull()
     {
-        connection_status = 0;
+        connection_status = CONNECTION_NULL;
     }
     
     public virtual float connectionProgress()

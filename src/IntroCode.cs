@@ -38,7 +38,7 @@ public class IntroCode : MonoBehaviour {
 
 		mainProcessCode.destroyAll ();
 
-		MainProcessCode.main_state = 2000;
+		MainProcessCode.main_state = MainProcessCode.STATE_INTRO;
 		MainProcessCode.sub_state = 0;
 		MainProcessCode.wait_timer = 0;
 
@@ -52,8 +52,8 @@ public class IntroCode : MonoBehaviour {
 			if (allcount == DataCode.getData_GROUP(i)) {
 				// A stage that already holds a nonzero value keeps it, so progress is never
 				// lowered back to 1.
-				if (MainProcessCode.data_clear [i] == 0) {
-					MainProcessCode.data_clear [i] = 1;
+				if (MainProcessCode.data_clear [i] == DataCode.STAGE_LOCK) {
+					MainProcessCode.data_clear [i] = DataCode.STAGE_OPEN;
 				}
 				allcount++;
 			}
@@ -132,7 +132,7 @@ public class IntroCode : MonoBehaviour {
 			if (mainProcessCode.checkInput(BUTTON_START) == true) {
 				if (intro_go_menu == 0) {
 					SoundCode.playSE (SoundCode.SE_SPAWN, true);
-					mainProcessCode.setChangeState(3000,0);
+					mainProcessCode.setChangeState(MainProcessCode.STATE_SIRIES, 0);
 				}
 
 			}
@@ -175,7 +175,7 @@ public class IntroCode : MonoBehaviour {
 				SoundCode.playSE (SoundCode.SE_SPAWN, true);
 			}
 			
-			if (mainProcessCode.checkInput(3000) == true) {
+			if (mainProcessCode.checkInput(InputCode.INPUT_UP) == true) {
 				intro_count++;
 				Debug.Log ("intro_count:" + intro_count);
 				// Fires only on exactly the hundredth tap; taps after that do nothing until init
@@ -193,7 +193,7 @@ public class IntroCode : MonoBehaviour {
 	}
 
 	public void invoke_GOTO_MENU() {
-		mainProcessCode.setChangeState(4000,0);
+		mainProcessCode.setChangeState(MainProcessCode.STATE_MENU, 0);
 	}
 
 	public void setOpenRakutenTimer(float time) {

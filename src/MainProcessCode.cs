@@ -132,9 +132,9 @@ public class MainProcessCode : MonoBehaviour
     [NonSerialized]
     public static int data_is_review = 0;
     [NonSerialized]
-    public static int[] data_clear = new int[200];
+    public static int[] data_clear = new int[DataCode.STAGE_MAX];
     [NonSerialized]
-    public static int[] data_hint = new int[200];
+    public static int[] data_hint = new int[DataCode.STAGE_MAX];
     [NonSerialized]
     public static int data_hint_count = 0;
     [NonSerialized]
@@ -409,7 +409,7 @@ public class MainProcessCode : MonoBehaviour
                 // These inputs nudge the trap ad 0.05 units and print its y to DebugText. They
                 // consume the input, so the same codes in the handling below never see it while
                 // both paths apply.
-                if (true == checkInput(40000000))
+                if (true == checkInput(InputCode.INPUT_BUTTON_DEBUG0))
                 {
                     var ty = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y + 0.05f;
 
@@ -420,7 +420,7 @@ public class MainProcessCode : MonoBehaviour
                     ((TextMesh)GameObject.Find("DebugText").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(">>>", ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y);
                 }
 
-                if (true == checkInput(40000001))
+                if (true == checkInput(InputCode.INPUT_BUTTON_DEBUG1))
                 {
                     var ty = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y - 0.05f;
 
@@ -431,9 +431,9 @@ public class MainProcessCode : MonoBehaviour
                     ((TextMesh)GameObject.Find("DebugText").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(">>>", ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y);
                 }
                 
-                if (checkInput(20000019))
+                if (checkInput(InputCode.INPUT_BUTTON_AD_CLOSE))
                 {
-                    SoundCode.playSE(0, true);
+                    SoundCode.playSE(SoundCode.SE_SELECT, true);
                     hideRectangle();
                 }
 
@@ -487,17 +487,17 @@ public class MainProcessCode : MonoBehaviour
 
                     if (show_review == true)
                     {
-                        if (checkInput(20000015))
+                        if (checkInput(InputCode.INPUT_BUTTON_YES))
                         {
-                            SoundCode.playSE(0, true);
+                            SoundCode.playSE(SoundCode.SE_SELECT, true);
                             show_review = false;
                             showReview(false);
                             reviewCall();
                             if (show_review_type == 1) playCode.openHint2();
                         }
-                        if (checkInput(20000016))
+                        if (checkInput(InputCode.INPUT_BUTTON_NO))
                         {
-                            SoundCode.playSE(0, true);
+                            SoundCode.playSE(SoundCode.SE_SELECT, true);
                             show_review = false;
                             showReview(false);
                         }
@@ -505,11 +505,11 @@ public class MainProcessCode : MonoBehaviour
                     else
                     {
 
-                        if (checkInput(40000000)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_heightUp");
-                        if (checkInput(40000001)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_heightDown");
-                        if (checkInput(40000002)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_zoomUp");
-                        if (checkInput(40000003)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_zoomDown");
-                        if (checkInput(40000004))
+                        if (checkInput(InputCode.INPUT_BUTTON_DEBUG0)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_heightUp");
+                        if (checkInput(InputCode.INPUT_BUTTON_DEBUG1)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_heightDown");
+                        if (checkInput(InputCode.INPUT_BUTTON_DEBUG2)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_zoomUp");
+                        if (checkInput(InputCode.INPUT_BUTTON_DEBUG3)) GameObject.Find("AdMobNativeExpressAdCode").SendMessage("_zoomDown");
+                        if (checkInput(InputCode.INPUT_BUTTON_DEBUG4))
                         {
                             Vector2 resize = AutoResize(320, 568);
 
@@ -608,7 +608,7 @@ public class MainProcessCode : MonoBehaviour
             data_is_review = 0;
             // data_hint_count is not reset here; on a first launch it keeps its static initial
             // value of 0.
-            for (i = 0; i < 200; i++)
+            for (i = 0; i < DataCode.STAGE_MAX; i++)
             {
                 data_clear[i] = 0;
                 data_hint[i] = 0;
@@ -626,7 +626,7 @@ public class MainProcessCode : MonoBehaviour
             // with SetFloat.
             data_is_review = (int)PlayerPrefs.GetFloat("data_is_review");
             data_hint_count = PlayerPrefs.GetInt("data_hint_count");
-            for (i = 0; i < 200; i++)
+            for (i = 0; i < DataCode.STAGE_MAX; i++)
             {
                 data_clear[i] = PlayerPrefs.GetInt("data_clear[" + i + "]");
                 data_hint[i] = PlayerPrefs.GetInt("data_hint[" + i + "]");
@@ -650,7 +650,7 @@ public class MainProcessCode : MonoBehaviour
         PlayerPrefs.SetFloat("data_is_review", data_is_review);
         PlayerPrefs.SetInt("data_hint_count", data_hint_count);
 
-        for (i = 0; i < 200; i++)
+        for (i = 0; i < DataCode.STAGE_MAX; i++)
         {
             PlayerPrefs.SetInt("data_clear[" + i + "]", data_clear[i]);
             PlayerPrefs.SetInt("data_hint[" + i + "]", data_hint[i]);
@@ -1039,7 +1039,7 @@ public class MainProcessCode : MonoBehaviour
         {
             for (i = 0; i < max; i++)
             {
-                if (data_clear[i] == 2) count++;
+                if (data_clear[i] == DataCode.STAGE_CLEAR) count++;
             }
 
             if (count == max)
@@ -1056,9 +1056,9 @@ public class MainProcessCode : MonoBehaviour
     {
         int i = 0;
 
-        for (i = 0; i < 200; i++)
+        for (i = 0; i < DataCode.STAGE_MAX; i++)
         {
-            data_clear[i] = 2;
+            data_clear[i] = DataCode.STAGE_CLEAR;
         }
 
         Debug.Log("########## Debug Set Retention Data OK...");
@@ -1222,7 +1222,7 @@ public class MainProcessCode : MonoBehaviour
         end_index = -1;
         max = 0;
 
-        for (i = 0; i < 200; i++)
+        for (i = 0; i < DataCode.STAGE_MAX; i++)
         {
             if (group == DataCode.getData_GROUP(i))
             {

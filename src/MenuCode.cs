@@ -10,7 +10,7 @@ public partial class MenuCode : MonoBehaviour
 	public GameObject prefabCellBase;
 	
 	[System.NonSerializedAttribute]
-    public static GameObject[] objectCellBase=new GameObject[200];
+    public static GameObject[] objectCellBase=new GameObject[DataCode.STAGE_MAX];
 	
 	[System.NonSerializedAttribute]
     public static GameObject objectMenuBase;
@@ -75,7 +75,7 @@ public partial class MenuCode : MonoBehaviour
 		i=0;
 		// The bound matches the 200 slots of objectCellBase; every slot is checked because cells
 		// may be stored at any index.
-		while(i<200)
+		while(i<DataCode.STAGE_MAX)
 		{
 			if(objectCellBase[i]!=null)
 			{

@@ -87,7 +87,7 @@ public class MissCode : MonoBehaviour
 		//アドマップ
 		mainProcessCode.initRectangle();
 		// The rectangle ad is shown with DataCode.TRAP_TIME0 while the first popup is open.
-		mainProcessCode.showRectangle(2, DataCode.TRAP_TIME0, 0);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME0, 0);
 		
 		setStatus();
 		
@@ -216,7 +216,7 @@ public class MissCode : MonoBehaviour
 	
 		//アドマップ解除
 		mainProcessCode.hideRectangle();
-		mainProcessCode.showRectangle(0, 0, 0);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 0);
 		
 		//お知らせ表示
 		MainProcessCode.interstitial_counts[0]--;
@@ -233,7 +233,7 @@ public class MissCode : MonoBehaviour
 				
 		}else if(popupAnswerCheck){
 
-		if(mainProcessCode.checkInput(20000015)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupAnswerCheck=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupAnswerCheck/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
@@ -245,19 +245,19 @@ public class MissCode : MonoBehaviour
 		popupQA=true;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupQA/anim").GetComponent(typeof(Animation)) as Animation, "popup_in");
 		mainProcessCode.initRectangle();
-		mainProcessCode.showRectangle(0, 0, 1);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 1);
 		}
 
 		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupAnswerCheck=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupAnswerCheck/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
-		mainProcessCode.showRectangle(0, 0, 0);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 0);
 		}
 		
 		}else if(popupQA){
 		
-		if(mainProcessCode.checkInput(20000015)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		mainProcessCode.hideRectangle();
 		// qa_count is incremented before setStatusPopupQANext, which compares it with QA_USE_MAX
@@ -270,7 +270,7 @@ public class MissCode : MonoBehaviour
 		popupQANext=true;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupQANext/anim").GetComponent(typeof(Animation)) as Animation, "popup_moment_in");
 		mainProcessCode.initRectangle();
-		mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME1, 1);
 		}
 			
 		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO)){
@@ -284,12 +284,12 @@ public class MissCode : MonoBehaviour
 		popupQANext=true;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupQANext/anim").GetComponent(typeof(Animation)) as Animation, "popup_moment_in");
 		mainProcessCode.initRectangle();
-		mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME1, 1);
 		}
 						
 		}else if(popupQANext){
 		
-		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NEXT) || mainProcessCode.checkInput(20000020)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NEXT) || mainProcessCode.checkInput(InputCode.INPUT_BUTTON_END)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		// After the last question the survey leads to the success screen; otherwise a fresh
 		// question is set up and shown.
@@ -306,18 +306,18 @@ public class MissCode : MonoBehaviour
 		popupQA=true;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupQA/anim").GetComponent(typeof(Animation)) as Animation, "popup_moment_in");
 		mainProcessCode.initRectangle();
-		mainProcessCode.showRectangle(0, 0, 1);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 1);
 		}
 		}
 						
 		}else if(popupLine1){
 				
-		if(mainProcessCode.checkInput(20000024)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine1=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine1/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");
 		mainProcessCode.initRectangle();
-		mainProcessCode.showRectangle(0, 0, 0);
+		mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 0);
 		}
 		
 		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_KEYGET)){
@@ -350,7 +350,7 @@ public class MissCode : MonoBehaviour
 		}else if(popupLine2){
 
 		// Returning from the help popup reopens the keyword entry without clearing what was typed.
-		if(mainProcessCode.checkInput(20000024)){
+		if(mainProcessCode.checkInput(InputCode.INPUT_BUTTON_LINE_CLOSE)){
 		SoundCode.playSE(SoundCode.SE_SELECT, true);
 		popupLine2=false;
 		mainProcessCode.setAnimation(objectMissBase.transform.Find("popupLine2/anim").GetComponent(typeof(Animation)) as Animation, "popup_out");

@@ -42,7 +42,7 @@ public class  PlayCode  : MonoBehaviour
 		mainProcessCode.destroyAll();
 		// The state is set after destroyAll and before the prefab is built, so the screen starts
 		// in a known state.
-		MainProcessCode.main_state = 5000;
+		MainProcessCode.main_state = MainProcessCode.STATE_PLAY;
 		MainProcessCode.sub_state = 0;
 		MainProcessCode.wait_timer = 0;
 		
@@ -321,43 +321,43 @@ public class  PlayCode  : MonoBehaviour
 		var  y= "";
 		
 		if (popupConfig){
-			if (mainProcessCode.checkInput(20000005)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupConfig = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
-			if (mainProcessCode.checkInput(20000000)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_REVIEW)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				mainProcessCode.reviewCall();
 			}
-			if (mainProcessCode.checkInput(20000006)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHARE)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				mainProcessCode.shareCall(0, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)));
 			}
-			if (mainProcessCode.checkInput(20000001)){
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SOUND_ON)){
 				MainProcessCode.data_volume=0;
 				SoundCode.setBGMVolume(MainProcessCode.data_volume);
 				SoundCode.setSEVolume(MainProcessCode.data_volume);
 				mainProcessCode.saveData();
 				setStatusPopupConfig();
-				SoundCode.playSE(0,true);
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 			}
-			if (mainProcessCode.checkInput(20000002)){
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SOUND_OFF)){
 				MainProcessCode.data_volume=1;
 				SoundCode.setBGMVolume(MainProcessCode.data_volume);
 				SoundCode.setSEVolume(MainProcessCode.data_volume);
 				mainProcessCode.saveData();
 				setStatusPopupConfig();
-				SoundCode.playSE(0,true);
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 			}
 		}else if (popupHintCheck){
-			if (mainProcessCode.checkInput(20000005)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHintCheck = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
-			if (mainProcessCode.checkInput(20000015)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHintCheck = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 				
@@ -368,7 +368,7 @@ public class  PlayCode  : MonoBehaviour
 					popupQA = true;
 					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
 					mainProcessCode.initRectangle();
-					mainProcessCode.showRectangle(0, 0, 1);
+					mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 1);
 				}
 				
 				if (hint_type == 1){
@@ -383,20 +383,20 @@ public class  PlayCode  : MonoBehaviour
 				}
 			}
 		}else if (popupHint1){
-			if (mainProcessCode.checkInput(20000005)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHint1 = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else if (popupHint2){
-			if (mainProcessCode.checkInput(20000005)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHint2 = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint2/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else if (popupQA){
-			if (mainProcessCode.checkInput(20000015)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				mainProcessCode.hideRectangle();
 				qa_count++;
 				qa_select = 0;
@@ -406,10 +406,10 @@ public class  PlayCode  : MonoBehaviour
 				popupQANext = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
 				mainProcessCode.initRectangle();
-				mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
+				mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME1, 1);
 			}
-			if (mainProcessCode.checkInput(20000016)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				mainProcessCode.hideRectangle();
 				qa_count++;
 				qa_select = 1;
@@ -419,11 +419,11 @@ public class  PlayCode  : MonoBehaviour
 				popupQANext = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
 				mainProcessCode.initRectangle();
-				mainProcessCode.showRectangle(2, DataCode.TRAP_TIME1, 1);
+				mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME1, 1);
 			}
 		}else if (popupQANext){
-			if (mainProcessCode.checkInput(20000013) || mainProcessCode.checkInput(20000020)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NEXT) || mainProcessCode.checkInput(InputCode.INPUT_BUTTON_END)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				// After the last question the hint opens directly; otherwise the next question is
 				// put up at once with the moment animations.
 				if (qa_count >= DataCode.QA_USE_MAX){
@@ -439,82 +439,82 @@ public class  PlayCode  : MonoBehaviour
 					popupQA = true;
 					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
 					mainProcessCode.initRectangle();
-					mainProcessCode.showRectangle(0, 0, 1);
+					mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 1);
 				}
 			}
 		}else if (popupCheck){
 			// ignore_count is counted down on every press of this button. Once it reaches zero or
 			// less, the result is held back for DataCode.IGNORE_TIMER seconds; before that it is
 			// shown at once.
-			if (mainProcessCode.checkInput(20000021)){
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES1)){
 				MainProcessCode.ignore_count-=1;
 				if (MainProcessCode.ignore_count <= 0) Invoke("invoke_CHECK_ANSWER", DataCode.IGNORE_TIMER);
 				else  Invoke("invoke_CHECK_ANSWER", 0);
 			}
-			if (mainProcessCode.checkInput(20000022)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO1)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupCheck = false;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else{
 			x = -1;
-			if (mainProcessCode.checkInput(30000000)) x=0;
-			if (mainProcessCode.checkInput(30000001)) x=1;
-			if (mainProcessCode.checkInput(30000002)) x=2;
-			if (mainProcessCode.checkInput(30000003)) x=3;
-			if (mainProcessCode.checkInput(30000004)) x=4;
-			if (mainProcessCode.checkInput(30000005)) x=5;
-			if (mainProcessCode.checkInput(30000006)) x=6;
-			if (mainProcessCode.checkInput(30000007)) x=7;
-			if (mainProcessCode.checkInput(30000008)) x=8;
-			if (mainProcessCode.checkInput(30000009)) x=9;
-			if (mainProcessCode.checkInput(30000010)) x=10;
-			if (mainProcessCode.checkInput(30000011)) x=11;
-			if (mainProcessCode.checkInput(30000012)) x=12;
-			if (mainProcessCode.checkInput(30000013)) x=13;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD0)) x=0;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD1)) x=1;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD2)) x=2;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD3)) x=3;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD4)) x=4;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD5)) x=5;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD6)) x=6;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD7)) x=7;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD8)) x=8;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD9)) x=9;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD10)) x=10;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD11)) x=11;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD12)) x=12;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_INPUT_WORD13)) x=13;
 			// Only a piece whose pool slot is still WORD_UNUSE is moved, so tapping a piece
 			// already in the answer does nothing; at most one piece moves per frame because x
 			// keeps only the last matching button.
 			if (x != -1 && input_word_status[x] == WORD_UNUSE){
-				SoundCode.playSE(1,true);
+				SoundCode.playSE(SoundCode.SE_SPAWN,true);
 				setInputToShowWord(x);
 				checkFix();
 			}
 			x = -1;
-			if (mainProcessCode.checkInput(10000000)) x=0;
-			if (mainProcessCode.checkInput(10000001)) x=1;
-			if (mainProcessCode.checkInput(10000002)) x=2;
-			if (mainProcessCode.checkInput(10000003)) x=3;
-			if (mainProcessCode.checkInput(10000004)) x=4;
-			if (mainProcessCode.checkInput(10000005)) x=5;
-			if (mainProcessCode.checkInput(10000006)) x=6;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHOW_WORD0)) x=0;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHOW_WORD1)) x=1;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHOW_WORD2)) x=2;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHOW_WORD3)) x=3;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHOW_WORD4)) x=4;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHOW_WORD5)) x=5;
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHOW_WORD6)) x=6;
 			// Only a filled answer slot can be emptied; tapping an empty slot is ignored, so
 			// show_word_index is never read for an unfilled slot here.
 			if (x != -1 && show_word_status[x] == WORD_USE){
-				SoundCode.playSE(1,true);
+				SoundCode.playSE(SoundCode.SE_SPAWN,true);
 				setShowToInputWord(x);
 				checkFix();
 			}
-			if (mainProcessCode.checkInput(20000015)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupCheck = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
-			if (mainProcessCode.checkInput(20000016)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				// Undo empties the slot most recently filled. show_word_last_index is not moved
 				// back after the undo, so a second undo press finds that slot already WORD_UNUSE
 				// and does nothing.
 				if (show_word_status[show_word_last_index] == WORD_USE) setShowToInputWord(show_word_last_index);
 				checkFix();
 			}
-			if (mainProcessCode.checkInput(20000014)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HINT1)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHint1 = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
-			if (mainProcessCode.checkInput(20000018)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HINT2)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				// The hint gates are checked in order: a hint already opened for this stage, then
 				// the free allowance of REVIEW_HINT_COUNT, then the survey if the player has
 				// reviewed, and otherwise a review request.
@@ -538,15 +538,15 @@ public class  PlayCode  : MonoBehaviour
 					mainProcessCode.showReview(true);
 				}
 			}
-			if (mainProcessCode.checkInput(20000007)){
-				SoundCode.playSE(0,true);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CONFIG)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				setStatusPopupConfig();
 				popupConfig = true;
 				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
-			if (mainProcessCode.checkInput(20000004)){
-				SoundCode.playSE(0,true);
-				mainProcessCode.setChangeState(4000, 0);
+			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK)){
+				SoundCode.playSE(SoundCode.SE_SELECT,true);
+				mainProcessCode.setChangeState(MainProcessCode.STATE_MENU, 0);
 			}
 		}
 	}
@@ -560,9 +560,9 @@ public class  PlayCode  : MonoBehaviour
 	}
 	
 	public virtual void  invoke_CHECK_ANSWER (){
-		// Moves to state 7000 on a right answer and 6000 on a wrong one.
-		if (checkAnswer()) mainProcessCode.setChangeState(7000, 1);
-		else  mainProcessCode.setChangeState(6000, 1);
+		// Moves to the success screen on a right answer and the miss screen on a wrong one.
+		if (checkAnswer()) mainProcessCode.setChangeState(MainProcessCode.STATE_SUCCESS, 1);
+		else  mainProcessCode.setChangeState(MainProcessCode.STATE_MISS, 1);
 	}
 	
 	public virtual void  Main (){}

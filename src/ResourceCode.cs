@@ -36,7 +36,7 @@ public class ResourceCode : MonoBehaviour
 
         mainProcessCode.destroyAll();
 
-        MainProcessCode.main_state = 1000;
+        MainProcessCode.main_state = MainProcessCode.STATE_RESOURCE;
         MainProcessCode.sub_state = 0;
         MainProcessCode.wait_timer = 0;
 
@@ -79,15 +79,15 @@ public class ResourceCode : MonoBehaviour
                 break;
 
             case 1:
-                // 2000 means the table loaded and 3000 means it failed; any other value keeps
+                // A success moves on and an error opens the retry popup; any other value keeps
                 // polling. connectionNull runs on both exits.
-                if (ConnectionCode.connection_status == 2000)
+                if (ConnectionCode.connection_status == ConnectionCode.CONNECTION_SUCCESS)
                 {
                     MainProcessCode.sub_state = 2;
                     MainProcessCode.wait_timer = 0;
                     connectionCode.connectionNull();
                 }
-                else if (ConnectionCode.connection_status == 3000)
+                else if (ConnectionCode.connection_status == ConnectionCode.CONNECTION_ERROR)
                 {
                     MainProcessCode.sub_state = 3;
                     connectionCode.connectionNull();
@@ -173,13 +173,13 @@ public class ResourceCode : MonoBehaviour
 
 
 
-                mainProcessCode.setChangeState(2000, 0);
+                mainProcessCode.setChangeState(MainProcessCode.STATE_INTRO, 0);
                 break;
 
             case 3:
-                if (mainProcessCode.checkInput(20000010))
+                if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_RETRY))
                 {
-                    SoundCode.playSE(0, true);
+                    SoundCode.playSE(SoundCode.SE_SELECT, true);
                     // Going back to sub-state 0 starts a new fetch coroutine on the next process
                     // call.
                     MainProcessCode.sub_state = 0;

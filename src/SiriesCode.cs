@@ -36,7 +36,7 @@ public class SiriesCode : MonoBehaviour
 
         mainProcessCode.destroyAll();
 
-        MainProcessCode.main_state = 3000;
+        MainProcessCode.main_state = MainProcessCode.STATE_SIRIES;
         MainProcessCode.sub_state = 0;
         MainProcessCode.wait_timer = 0;
         
@@ -72,7 +72,7 @@ public class SiriesCode : MonoBehaviour
 
         // Stores the first stage index of each group in turn. A group number that skips ahead
         // stops the search, and more than three groups would go past the end of counter_end.
-        for (i = 0; i < 200; i++)
+        for (i = 0; i < DataCode.STAGE_MAX; i++)
             if (counter_lite == DataCode.getData_GROUP(i))
             {
                 counter_end[counter_lite] = i;
@@ -87,11 +87,11 @@ public class SiriesCode : MonoBehaviour
         counter_lite = 0;
         // Counts stages whose data_clear is 2, meaning cleared; the label then reads like
         // "37/200".
-        for (i = 0; i < 200; i++)
-            if (MainProcessCode.data_clear[i] == 2)
+        for (i = 0; i < DataCode.STAGE_MAX; i++)
+            if (MainProcessCode.data_clear[i] == DataCode.STAGE_CLEAR)
                 counter_lite++;
 
-        ((TextMesh)(objectSiriesBase.transform.FindChild("anim/base/number_bg/text").GetComponent(typeof(TextMesh)))).text = counter_lite + "/" + 200;
+        ((TextMesh)(objectSiriesBase.transform.FindChild("anim/base/number_bg/text").GetComponent(typeof(TextMesh)))).text = counter_lite + "/" + DataCode.STAGE_MAX;
 
         // Each Pack label shows cleared over total for that group, for example "5/40". A group
         // with no stages shows "0/0".
@@ -99,12 +99,12 @@ public class SiriesCode : MonoBehaviour
         {
 	        counter_lite = 0;
             counter_allclear = 0;
-	        for(i=0;i<200;i++)
+	        for(i=0;i<DataCode.STAGE_MAX;i++)
 		        if(s == DataCode.getData_GROUP(i))
 		        {
 			        counter_lite++;
 
-			        if(MainProcessCode.data_clear[i] == 2)
+			        if(MainProcessCode.data_clear[i] == DataCode.STAGE_CLEAR)
 				        counter_allclear++;
 		        }
 	        ((Text)(objectSiriesBase.transform.FindChild("anim/base/anim/base/Canvas/Scroll View/Viewport/Content/Pack" + s + "/Text").GetComponent(typeof(Text)))).text = counter_allclear + "/" + counter_lite;
@@ -133,10 +133,10 @@ public class SiriesCode : MonoBehaviour
 
         #region 共通
         // Goes back to state 2000 and, if maio has an ad ready, plays it on the way out.
-        if (mainProcessCode.checkInput(20000004))
+        if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK))
         {
-            SoundCode.playSE(0, true);
-            mainProcessCode.setChangeState(2000, 0);
+            SoundCode.playSE(SoundCode.SE_SELECT, true);
+            mainProcessCode.setChangeState(MainProcessCode.STATE_INTRO, 0);
             if (((MaioInitializer)(GameObject.Find("MaioInitializer").GetComponent(typeof(MaioInitializer)))).CheckCanShow() == true)
             {
                 MainProcessCode.maio_movie_play = true;
@@ -152,22 +152,22 @@ public class SiriesCode : MonoBehaviour
         // base opens a stage, e.g. 2005 gives group 1, stage 4 (zero-based).
         if (-1 != i)
         {
-            SoundCode.playSE(0, true);
+            SoundCode.playSE(SoundCode.SE_SELECT, true);
 
             if (i == 1000)
             {
                 MainProcessCode.group_selected = 0;
-                mainProcessCode.setChangeState(4000, 1);
+                mainProcessCode.setChangeState(MainProcessCode.STATE_MENU, 1);
             }
             else if (i == 2000)
             {
                 MainProcessCode.group_selected = 1;
-                mainProcessCode.setChangeState(4000, 1);
+                mainProcessCode.setChangeState(MainProcessCode.STATE_MENU, 1);
             }
             else if (i == 3000)
             {
                 MainProcessCode.group_selected = 2;
-                mainProcessCode.setChangeState(4000, 1);
+                mainProcessCode.setChangeState(MainProcessCode.STATE_MENU, 1);
             }
             else
             {
@@ -195,7 +195,7 @@ public class SiriesCode : MonoBehaviour
                 // this one does not.
                 mainProcessCode.firebasePlayStage(MainProcessCode.stage_selected + 1);
 
-                mainProcessCode.setChangeState(5000, 0);
+                mainProcessCode.setChangeState(MainProcessCode.STATE_PLAY, 0);
             }
         }
     }

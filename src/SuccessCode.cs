@@ -31,7 +31,7 @@ public class SuccessCode : MonoBehaviour
         mainProcessCode.destroyAll();
 
 
-        MainProcessCode.main_state = 7000;
+        MainProcessCode.main_state = MainProcessCode.STATE_SUCCESS;
         MainProcessCode.sub_state = 0;
         MainProcessCode.wait_timer = 0;
 
@@ -49,7 +49,7 @@ public class SuccessCode : MonoBehaviour
         mainProcessCode.setAnimation(((Animation)(objectSuccessBase.transform.Find("popupShow/anim").GetComponent(typeof(Animation)))), "popup_moment_in");
 
         mainProcessCode.initRectangle();
-        mainProcessCode.showRectangle(2, DataCode.TRAP_TIME0, 0);
+        mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME0, 0);
 
         setStatus();
 
@@ -106,16 +106,16 @@ public class SuccessCode : MonoBehaviour
         // only after it is dismissed.
         if (popupShow)
         {
-            if (mainProcessCode.checkInput(20000004) || mainProcessCode.checkInput(20000005))
+            if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK) || mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE))
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE(SoundCode.SE_SELECT, true);
                 mainProcessCode.firebaseClear(MainProcessCode.stage_selected + MainProcessCode.first_index + 1);
                 popupShow = false;
 
                 mainProcessCode.setAnimation(((Animation)(objectSuccessBase.transform.Find("popupShow/anim").GetComponent(typeof(Animation)))), "popup_moment_out");
                 
                 mainProcessCode.hideRectangle();
-                mainProcessCode.showRectangle(0, 0, 0);
+                mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 0);
 
                 // The countdown starts at INTERSTITIAL_COUNT0. If that is 3, every third clear
                 // shows an ad and the countdown resets to 3.
@@ -142,18 +142,18 @@ public class SuccessCode : MonoBehaviour
                 // from 0 to 1 only, so a clear is never downgraded.
                 j = MainProcessCode.stage_selected + MainProcessCode.first_index;
 
-                MainProcessCode.data_clear[j] = 2;
+                MainProcessCode.data_clear[j] = DataCode.STAGE_CLEAR;
 
                 RakutenReward.GetInstance().LogAction("YOUR_RAKUTEN_ACTION_CODE");
 
                 j++;
                 // Stage 199 is the last one, so there is nothing to unlock after it.
-                if (j >= 200)
+                if (j >= DataCode.STAGE_MAX)
                 {
                     
                 }
-                else if (MainProcessCode.data_clear[j] == 0)
-                    MainProcessCode.data_clear[j] = 1;
+                else if (MainProcessCode.data_clear[j] == DataCode.STAGE_LOCK)
+                    MainProcessCode.data_clear[j] = DataCode.STAGE_OPEN;
 
                 mainProcessCode.checkAndSendRetention();
                 // Saves after the flags and retention are updated, so the stored data includes
@@ -164,22 +164,22 @@ public class SuccessCode : MonoBehaviour
         else
         {
 
-            if (mainProcessCode.checkInput(20000017))
+            if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HOME))
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE(SoundCode.SE_SELECT, true);
                 mainProcessCode.hideRectangle();
-                mainProcessCode.setChangeState(4000, 0);
+                mainProcessCode.setChangeState(MainProcessCode.STATE_MENU, 0);
             }
 
-            if (mainProcessCode.checkInput(20000006))
+            if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_SHARE))
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE(SoundCode.SE_SELECT, true);
                 mainProcessCode.shareCall(2, MainProcessCode.stage_selected, DataCode.getData_QUEST_IMG_ID(MainProcessCode.stage_selected + MainProcessCode.first_index));
             }
 
-            if (mainProcessCode.checkInput(20000013))
+            if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NEXT))
             {
-                SoundCode.playSE(0, true);
+                SoundCode.playSE(SoundCode.SE_SELECT, true);
                 MainProcessCode.stage_selected = MainProcessCode.stage_selected + 1;
                 // Going past end_index moves to the next group, and after group 2 it wraps back to
                 // group 0. setGroupData is expected to reset first_index and end_index.
@@ -197,7 +197,7 @@ public class SuccessCode : MonoBehaviour
 
                 mainProcessCode.firebasePlayStage(MainProcessCode.stage_selected + MainProcessCode.first_index + 1);
 
-                mainProcessCode.setChangeState(5000, 0);
+                mainProcessCode.setChangeState(MainProcessCode.STATE_PLAY, 0);
             }
         }
     }
