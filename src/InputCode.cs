@@ -244,7 +244,7 @@ public class InputCode : MonoBehaviour
                 if (Input.GetTouch(i).phase == TouchPhase.Began)
                 {
                     input_status[i] = INPUT_DOWN;
-                    input_time[i] = Time.realtimeSinceStartup * 1f;
+                    input_time[i] = Time.realtimeSinceStartup;
                     // ScreenToWorldPoint returns a Vector3. Assigning it to a Vector2 drops z, so
                     // the overlap and raycast tests are 2D only.
                     tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
@@ -322,7 +322,7 @@ public class InputCode : MonoBehaviour
                     input_status[i] = INPUT_UP;
                     // This turns the stored start time into the hold length. For example, a press
                     // at 12.5 s and a release at 12.8 s gives 0.3.
-                    input_time[i] = (Time.realtimeSinceStartup * 1f) - input_time[i];
+                    input_time[i] = Time.realtimeSinceStartup - input_time[i];
                     tapPoint2D = Camera.ScreenToWorldPoint(Input.GetTouch(i).position);
                     collition2D = Physics2D.OverlapPoint(tapPoint2D);
                     input_up_x[i] = (int)Input.GetTouch(i).position.x;
@@ -385,7 +385,7 @@ public class InputCode : MonoBehaviour
                 if (Input.GetMouseButtonDown(i))
                 {
                     input_status[i] = INPUT_DOWN;
-                    input_time[i] = Time.realtimeSinceStartup * 1f;
+                    input_time[i] = Time.realtimeSinceStartup;
                     tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
                     collition2D = Physics2D.OverlapPoint(tapPoint2D);
                     input_down_x[i] = (int)Input.mousePosition.x;
@@ -446,7 +446,7 @@ public class InputCode : MonoBehaviour
                 else if (Input.GetMouseButtonUp(i))
                 {
                     input_status[i] = INPUT_UP;
-                    input_time[i] = (Time.realtimeSinceStartup * 1f) - input_time[i];
+                    input_time[i] = Time.realtimeSinceStartup - input_time[i];
                     tapPoint2D = Camera.ScreenToWorldPoint(Input.mousePosition);
                     collition2D = Physics2D.OverlapPoint(tapPoint2D);
                     input_up_x[i] = (int)Input.mousePosition.x;

@@ -262,7 +262,7 @@ public class MainProcessCode : MonoBehaviour
         {
             // The fade object is created lazily once and kept for all later transitions.
             if (objectFadeBase == null) objectFadeBase = (GameObject)Instantiate(prefabFadeBase);
-            setAnimation((Animation)((Component)objectFadeBase.transform.Find("anim")).GetComponent(typeof(Animation)), "fade_out");
+            setAnimation((Animation)objectFadeBase.transform.Find("anim").GetComponent(typeof(Animation)), "fade_out");
             change_state_timer = 0.5f;
         }
         if (type == 1)
@@ -285,12 +285,12 @@ public class MainProcessCode : MonoBehaviour
         if (change_state != STATE_NULL)
         {
             result = true;
-            change_state_timer -= Time.deltaTime * 1f;
+            change_state_timer -= Time.deltaTime;
             if (change_state_timer <= 0)
             {
                 // This assumes objectFadeBase already exists, which only holds if a type 0 change
                 // has run before.
-                if (change_state_type == 0) setAnimation((Animation)((Component)objectFadeBase.transform.Find("anim")).GetComponent(typeof(Animation)), "fade_in");
+                if (change_state_type == 0) setAnimation((Animation)objectFadeBase.transform.Find("anim").GetComponent(typeof(Animation)), "fade_in");
                 switch (change_state)
                 {
                     case STATE_RESOURCE: resourceCode.init(); break;
@@ -389,7 +389,7 @@ public class MainProcessCode : MonoBehaviour
 
         if (wait_timer != 0)
         {
-            wait_timer -= Time.deltaTime * 1f;
+            wait_timer -= Time.deltaTime;
             if (wait_timer <= 0) wait_timer = 0;
         }
         else
@@ -411,24 +411,24 @@ public class MainProcessCode : MonoBehaviour
                 // both paths apply.
                 if (true == checkInput(InputCode.INPUT_BUTTON_DEBUG0))
                 {
-                    var ty = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y + 0.05f;
+                    var ty = objectRectangleTrapBase.transform.Find("base/ad").localPosition.y + 0.05f;
 
-                    var temp_vec = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition;
+                    var temp_vec = objectRectangleTrapBase.transform.Find("base/ad").localPosition;
                     temp_vec.y = ty;
-                    ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition = temp_vec;
+                    objectRectangleTrapBase.transform.Find("base/ad").localPosition = temp_vec;
 
-                    ((TextMesh)GameObject.Find("DebugText").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(">>>", ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y);
+                    ((TextMesh)GameObject.Find("DebugText").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(">>>", objectRectangleTrapBase.transform.Find("base/ad").localPosition.y);
                 }
 
                 if (true == checkInput(InputCode.INPUT_BUTTON_DEBUG1))
                 {
-                    var ty = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y - 0.05f;
+                    var ty = objectRectangleTrapBase.transform.Find("base/ad").localPosition.y - 0.05f;
 
-                    var temp_vec = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition;
+                    var temp_vec = objectRectangleTrapBase.transform.Find("base/ad").localPosition;
                     temp_vec.y = ty;
-                    ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition = temp_vec;
+                    objectRectangleTrapBase.transform.Find("base/ad").localPosition = temp_vec;
 
-                    ((TextMesh)GameObject.Find("DebugText").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(">>>", ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition.y);
+                    ((TextMesh)GameObject.Find("DebugText").GetComponent(typeof(TextMesh))).text = RuntimeServices.op_Addition(">>>", objectRectangleTrapBase.transform.Find("base/ad").localPosition.y);
                 }
                 
                 if (checkInput(InputCode.INPUT_BUTTON_AD_CLOSE))
@@ -554,20 +554,20 @@ public class MainProcessCode : MonoBehaviour
     public virtual void setAnimation(Animation anim, string anim_str)
     {
         anim[anim_str].speed = 1;
-        anim[anim_str].time = (float)0;
+        anim[anim_str].time = 0;
         anim.Play(anim_str);
     }
 
     public virtual void setAnimationNonSetSpeed(Animation anim, string anim_str)
     {
-        anim[anim_str].time = (float)0;
+        anim[anim_str].time = 0;
         anim.Play(anim_str);
     }
 
     public virtual void stopAnimation(Animation anim, string anim_str)
     {
         anim[anim_str].speed = 1;
-        anim[anim_str].time = (float)0;
+        anim[anim_str].time = 0;
         anim.Stop();
     }
 
@@ -673,8 +673,8 @@ public class MainProcessCode : MonoBehaviour
     {
         if (flag)
         {
-            if (show_review_type == 0) ((Text)((Component)objectReviewBase.transform.Find("base/Canvas/Text")).GetComponent(typeof(Text))).text = DataCode.DIALOG_REVIEW_AUTO;
-            else if (show_review_type == 1) ((Text)((Component)objectReviewBase.transform.Find("base/Canvas/Text")).GetComponent(typeof(Text))).text = DataCode.DIALOG_REVIEW_HINT;
+            if (show_review_type == 0) ((Text)objectReviewBase.transform.Find("base/Canvas/Text").GetComponent(typeof(Text))).text = DataCode.DIALOG_REVIEW_AUTO;
+            else if (show_review_type == 1) ((Text)objectReviewBase.transform.Find("base/Canvas/Text").GetComponent(typeof(Text))).text = DataCode.DIALOG_REVIEW_HINT;
             objectReviewBase.SetActive(true);
         }
         else objectReviewBase.SetActive(false);
@@ -860,7 +860,7 @@ public class MainProcessCode : MonoBehaviour
         // for a trap, and the ad appears when it runs out.
         if (rectangle_timer != 0)
         {
-            rectangle_timer -= Time.deltaTime * 1f;
+            rectangle_timer -= Time.deltaTime;
             if (rectangle_timer <= 0)
             {
                 rectangle_timer = 0;
@@ -895,9 +895,9 @@ public class MainProcessCode : MonoBehaviour
                         // hideRectangle and showFive only ever set it within that range.
                         var v_set = rectangle_v_array[rectangle_v_type];
 
-                        var temp_vec = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition;
+                        var temp_vec = objectRectangleTrapBase.transform.Find("base/ad").localPosition;
                         temp_vec.y = v_set;
-                        ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition = temp_vec;
+                        objectRectangleTrapBase.transform.Find("base/ad").localPosition = temp_vec;
 
 
                         objectRectangleTrapBase.SetActive(true);
@@ -1118,9 +1118,9 @@ public class MainProcessCode : MonoBehaviour
                 rectangle_v_type = 3;
                 var v_set = rectangle_v_array[rectangle_v_type];
 
-                var temp_vec = ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition;
+                var temp_vec = objectRectangleTrapBase.transform.Find("base/ad").localPosition;
                 temp_vec.y = v_set;
-                ((Component)objectRectangleTrapBase.transform.Find("base/ad")).transform.localPosition = temp_vec;
+                objectRectangleTrapBase.transform.Find("base/ad").localPosition = temp_vec;
 
 
                 objectRectangleTrapBase.SetActive(true);

@@ -47,13 +47,13 @@ public class  PlayCode  : MonoBehaviour
 		MainProcessCode.wait_timer = 0;
 		
 		objectPlayBase = (Instantiate(prefabPlayBase) as GameObject);
-		(objectPlayBase.transform.Find("popupConfig") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("popupHint1") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("popupHint2") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("popupHintCheck") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("popupQA") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("popupQANext") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("popupCheck") as Transform).gameObject.SetActive(true);
+		objectPlayBase.transform.Find("popupConfig").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("popupHint1").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("popupHint2").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("popupHintCheck").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("popupQA").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("popupQANext").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("popupCheck").gameObject.SetActive(true);
 		
 		popupConfig = false;
 		popupHintCheck = false;
@@ -79,19 +79,19 @@ public class  PlayCode  : MonoBehaviour
 		var  y= 0.0f;
 		var  z= "";
 		
-		((objectPlayBase.transform.Find("anim/base/question_sprite") as Transform).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = (Instantiate(Resources.Load("Images/" + DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)), typeof(Sprite)) as Sprite) as Sprite);
-		((objectPlayBase.transform.Find("popupHint1/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		((objectPlayBase.transform.Find("popupHint2/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES_2((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		(objectPlayBase.transform.Find("anim/base/question_sprite").GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = (Instantiate(Resources.Load("Images/" + DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)), typeof(Sprite)) as Sprite) as Sprite);
+		(objectPlayBase.transform.Find("popupHint1/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		(objectPlayBase.transform.Find("popupHint2/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES_2((MainProcessCode.stage_selected + MainProcessCode.first_index));
 	}
 	
 	public virtual void  setStatusPopupConfig (){
 		// Sound is stored as 0 or 1; any other value shows the off button.
 		if (MainProcessCode.data_volume == 1.0f){
-			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_ON") as Transform).gameObject.SetActive(true);
-			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_OFF") as Transform).gameObject.SetActive(false);
+			objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_ON").gameObject.SetActive(true);
+			objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_OFF").gameObject.SetActive(false);
 		}else{
-			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_ON") as Transform).gameObject.SetActive(false);
-			(objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_OFF") as Transform).gameObject.SetActive(true);
+			objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_ON").gameObject.SetActive(false);
+			objectPlayBase.transform.Find("popupConfig/anim/base/INPUT_BUTTON_SOUND_OFF").gameObject.SetActive(true);
 		}
 	}
 	
@@ -102,34 +102,34 @@ public class  PlayCode  : MonoBehaviour
 		if (hint_type == 1) i="レビューするとヒントを見ることができます。";
 		if (hint_type == 2) i="シェアするとヒントを見ることができます。";
 		
-		((objectPlayBase.transform.Find("popupHintCheck/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = i;
+		(objectPlayBase.transform.Find("popupHintCheck/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = i;
 	}
 	
 	public virtual void  setStatusPopupQA (){
 		var  i= 0;
 		
-		((objectPlayBase.transform.Find("popupQA/anim/base/text_count") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = (((qa_count + 1) + "/") + DataCode.QA_USE_MAX);
+		(objectPlayBase.transform.Find("popupQA/anim/base/text_count").GetComponent(typeof(TextMesh)) as TextMesh).text = (((qa_count + 1) + "/") + DataCode.QA_USE_MAX);
 		// Picks one of 360 questions at random for each survey step, so the same question can come
 		// up twice.
 		i = UnityEngine.Random.Range(0,360);
 		ConnectionCode.setQA(i);
-		((objectPlayBase.transform.Find("popupQA/anim/base/Canvas/Text") as Transform).GetComponent(typeof(Text)) as Text).text = DataCode.DATA_QA_MES;
-		((objectPlayBase.transform.Find("popupQA/anim/base/text_yes") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_YES;
-		((objectPlayBase.transform.Find("popupQA/anim/base/text_no") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_NO;
+		(objectPlayBase.transform.Find("popupQA/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = DataCode.DATA_QA_MES;
+		(objectPlayBase.transform.Find("popupQA/anim/base/text_yes").GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_YES;
+		(objectPlayBase.transform.Find("popupQA/anim/base/text_no").GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_NO;
 	}
 	
 	public virtual void  setStatusPopupQANext (){
-		if (qa_select == 0) ((objectPlayBase.transform.Find("popupQANext/anim/base/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_YES;
-		if (qa_select == 1) ((objectPlayBase.transform.Find("popupQANext/anim/base/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_NO;
+		if (qa_select == 0) (objectPlayBase.transform.Find("popupQANext/anim/base/text").GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_YES;
+		if (qa_select == 1) (objectPlayBase.transform.Find("popupQANext/anim/base/text").GetComponent(typeof(TextMesh)) as TextMesh).text = DataCode.DATA_QA_NO;
 		// After QA_USE_MAX answers the next button is swapped for the end button.
 		if (qa_count >= DataCode.QA_USE_MAX){
-			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_NEXT") as Transform).gameObject.SetActive(false);
-			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_END") as Transform).gameObject.SetActive(true);
-			((objectPlayBase.transform.Find("popupQANext/anim/base/text_sub") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "アンケートにご協力頂き\nありがとうございました！";
+			objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_NEXT").gameObject.SetActive(false);
+			objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_END").gameObject.SetActive(true);
+			(objectPlayBase.transform.Find("popupQANext/anim/base/text_sub").GetComponent(typeof(TextMesh)) as TextMesh).text = "アンケートにご協力頂き\nありがとうございました！";
 		}else{
-			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_NEXT") as Transform).gameObject.SetActive(true);
-			(objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_END") as Transform).gameObject.SetActive(false);
-			((objectPlayBase.transform.Find("popupQANext/anim/base/text_sub") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "次の質問をお答えください！";
+			objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_NEXT").gameObject.SetActive(true);
+			objectPlayBase.transform.Find("popupQANext/anim/base/INPUT_BUTTON_END").gameObject.SetActive(false);
+			(objectPlayBase.transform.Find("popupQANext/anim/base/text_sub").GetComponent(typeof(TextMesh)) as TextMesh).text = "次の質問をお答えください！";
 		}
 		
 		// The interstitial is loaded at most once until interstitial_load is cleared elsewhere.
@@ -163,9 +163,9 @@ public class  PlayCode  : MonoBehaviour
 		
 		fix = false;
 		
-		(objectPlayBase.transform.Find("anim/base/show_base") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("anim/base/input_base") as Transform).gameObject.SetActive(true);
-		(objectPlayBase.transform.Find("anim/base/fix_base") as Transform).gameObject.SetActive(false);
+		objectPlayBase.transform.Find("anim/base/show_base").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("anim/base/input_base").gameObject.SetActive(true);
+		objectPlayBase.transform.Find("anim/base/fix_base").gameObject.SetActive(false);
 		
 		Debug.Log("#ss:" + MainProcessCode.stage_selected);
 		Debug.Log("#fi:" + MainProcessCode.first_index);
@@ -181,12 +181,12 @@ public class  PlayCode  : MonoBehaviour
 		// Centres the answer row on slots spaced 0.75 apart: for 5 slots the row moves to -0.375 *
 		// 4 = -1.5, so the slots sit at -1.5, -0.75, 0, 0.75 and 1.5 around its origin.
 		y = -0.375f * (x - 1);
-		(objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition = new Vector3(y, ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.y), ((objectPlayBase.transform.Find("anim/base/show_base") as Transform).transform.localPosition.z));
+		objectPlayBase.transform.Find("anim/base/show_base").localPosition = new Vector3(y, (objectPlayBase.transform.Find("anim/base/show_base").localPosition.y), (objectPlayBase.transform.Find("anim/base/show_base").localPosition.z));
 		
 		for (i = 0; i < WORD_SHOW_MAX; i++){
-			((objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "";
-			if (i >= x) (objectPlayBase.transform.Find("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) as Transform).gameObject.SetActive(false);
-			else  (objectPlayBase.transform.Find("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) as Transform).gameObject.SetActive(true);
+			(objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text").GetComponent(typeof(TextMesh)) as TextMesh).text = "";
+			if (i >= x) objectPlayBase.transform.Find("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i).gameObject.SetActive(false);
+			else  objectPlayBase.transform.Find("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i).gameObject.SetActive(true);
 		}
 		
 		// x is reused here to count the pool pieces whose text is not empty.
@@ -195,11 +195,11 @@ public class  PlayCode  : MonoBehaviour
 			z = getDataWord(i);
 			// A pool entry with empty text has its button hidden, so it can never be picked.
 			if (z == ""){
-				(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) as Transform).gameObject.SetActive(false);
+				objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i).gameObject.SetActive(false);
 			}else{
 				x++;
-				(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) as Transform).gameObject.SetActive(true);
-				((objectPlayBase.transform.Find(("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = z;
+				objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i).gameObject.SetActive(true);
+				(objectPlayBase.transform.Find(("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) + "/text").GetComponent(typeof(TextMesh)) as TextMesh).text = z;
 			}
 		}
 		// The statuses are reset only for the first input_word_max entries. This holds only if the
@@ -249,11 +249,11 @@ public class  PlayCode  : MonoBehaviour
 			if (show_word_status[i] == WORD_UNUSE){
 				show_word_status[i] = WORD_USE;
 				show_word_index[i] = index;
-				((objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = x;
+				(objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text").GetComponent(typeof(TextMesh)) as TextMesh).text = x;
 				// The pool piece is flagged used and hidden in the same step, which keeps the two
 				// tables in step: each pool piece sits in at most one answer slot.
 				input_word_status[index] = WORD_USE;
-				(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + index) as Transform).gameObject.SetActive(false);
+				objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + index).gameObject.SetActive(false);
 				show_word_last_index = i;
 				break;
 			}
@@ -268,12 +268,12 @@ public class  PlayCode  : MonoBehaviour
 		i = show_word_index[index];
 		
 		input_word_status[i] = WORD_UNUSE;
-		(objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i) as Transform).gameObject.SetActive(true);
+		objectPlayBase.transform.Find("anim/base/input_base/INPUT_BUTTON_INPUT_WORD" + i).gameObject.SetActive(true);
 		show_word_status[index] = WORD_UNUSE;
 		// Resetting to 0 does not mark pool piece 0 as used; show_word_status is the only thing
 		// that says whether a slot is filled.
 		show_word_index[index] = 0;
-		((objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + index) + "/text") as Transform).GetComponent(typeof(TextMesh)) as TextMesh).text = "";
+		(objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + index) + "/text").GetComponent(typeof(TextMesh)) as TextMesh).text = "";
 	}
 	
 	public virtual void  checkFix (){
@@ -287,12 +287,12 @@ public class  PlayCode  : MonoBehaviour
 		// the pool is hidden and the submit area is shown instead.
 		if (x == show_word_max){
 			fix = true;
-			(objectPlayBase.transform.Find("anim/base/input_base") as Transform).gameObject.SetActive(false);
-			(objectPlayBase.transform.Find("anim/base/fix_base") as Transform).gameObject.SetActive(true);
+			objectPlayBase.transform.Find("anim/base/input_base").gameObject.SetActive(false);
+			objectPlayBase.transform.Find("anim/base/fix_base").gameObject.SetActive(true);
 		}else{
 			fix = false;
-			(objectPlayBase.transform.Find("anim/base/input_base") as Transform).gameObject.SetActive(true);
-			(objectPlayBase.transform.Find("anim/base/fix_base") as Transform).gameObject.SetActive(false);
+			objectPlayBase.transform.Find("anim/base/input_base").gameObject.SetActive(true);
+			objectPlayBase.transform.Find("anim/base/fix_base").gameObject.SetActive(false);
 		}
 	}
 	
@@ -324,7 +324,7 @@ public class  PlayCode  : MonoBehaviour
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupConfig = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupConfig/anim").GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_REVIEW)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
@@ -354,19 +354,19 @@ public class  PlayCode  : MonoBehaviour
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHintCheck = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupHintCheck/anim").GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHintCheck = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupHintCheck/anim").GetComponent(typeof(Animation)) as Animation), "popup_out");
 				
 				if (hint_type == 0){
 					qa_count = 0;
 					qa_select = 0;
 					setStatusPopupQA();
 					popupQA = true;
-					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+					mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQA/anim").GetComponent(typeof(Animation)) as Animation), "popup_in");
 					mainProcessCode.initRectangle();
 					mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 1);
 				}
@@ -386,13 +386,13 @@ public class  PlayCode  : MonoBehaviour
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHint1 = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupHint1/anim").GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else if (popupHint2){
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHint2 = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint2/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupHint2/anim").GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else if (popupQA){
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
@@ -401,10 +401,10 @@ public class  PlayCode  : MonoBehaviour
 				qa_count++;
 				qa_select = 0;
 				popupQA = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQA/anim").GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
 				setStatusPopupQANext();
 				popupQANext = true;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQANext/anim").GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
 				mainProcessCode.initRectangle();
 				mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME1, 1);
 			}
@@ -414,10 +414,10 @@ public class  PlayCode  : MonoBehaviour
 				qa_count++;
 				qa_select = 1;
 				popupQA = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQA/anim").GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
 				setStatusPopupQANext();
 				popupQANext = true;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQANext/anim").GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
 				mainProcessCode.initRectangle();
 				mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_COUNT_TRAP, DataCode.TRAP_TIME1, 1);
 			}
@@ -428,16 +428,16 @@ public class  PlayCode  : MonoBehaviour
 				// put up at once with the moment animations.
 				if (qa_count >= DataCode.QA_USE_MAX){
 					popupQANext = false;
-					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+					mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQANext/anim").GetComponent(typeof(Animation)) as Animation), "popup_out");
 					mainProcessCode.hideRectangle();
 					openHint2();
 				}else{
 					mainProcessCode.hideRectangle();
 					popupQANext = false;
-					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQANext/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
+					mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQANext/anim").GetComponent(typeof(Animation)) as Animation), "popup_moment_out");
 					setStatusPopupQA();
 					popupQA = true;
-					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupQA/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
+					mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupQA/anim").GetComponent(typeof(Animation)) as Animation), "popup_moment_in");
 					mainProcessCode.initRectangle();
 					mainProcessCode.showRectangle(MainProcessCode.RECTANGLE_TYPE_NORMAL, 0, 1);
 				}
@@ -454,7 +454,7 @@ public class  PlayCode  : MonoBehaviour
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO1)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupCheck = false;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_out");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupCheck/anim").GetComponent(typeof(Animation)) as Animation), "popup_out");
 			}
 		}else{
 			x = -1;
@@ -498,7 +498,7 @@ public class  PlayCode  : MonoBehaviour
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_YES)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupCheck = true;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupCheck/anim").GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_NO)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
@@ -511,7 +511,7 @@ public class  PlayCode  : MonoBehaviour
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HINT1)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				popupHint1 = true;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint1/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupHint1/anim").GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_HINT2)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
@@ -529,7 +529,7 @@ public class  PlayCode  : MonoBehaviour
 					hint_type = 0;
 					setStatusPopupHintCheck();
 					popupHintCheck = true;
-					mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHintCheck/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+					mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupHintCheck/anim").GetComponent(typeof(Animation)) as Animation), "popup_in");
 				}else{
 					// Only hint_type is set on this path; the hint check popup is not opened here.
 					hint_type = 1;
@@ -542,7 +542,7 @@ public class  PlayCode  : MonoBehaviour
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
 				setStatusPopupConfig();
 				popupConfig = true;
-				mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupConfig/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+				mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupConfig/anim").GetComponent(typeof(Animation)) as Animation), "popup_in");
 			}
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_BACK)){
 				SoundCode.playSE(SoundCode.SE_SELECT,true);
@@ -553,7 +553,7 @@ public class  PlayCode  : MonoBehaviour
 	
 	public virtual void  openHint2 (){
 		popupHint2 = true;
-		mainProcessCode.setAnimation(((objectPlayBase.transform.Find("popupHint2/anim") as Transform).GetComponent(typeof(Animation)) as Animation), "popup_in");
+		mainProcessCode.setAnimation((objectPlayBase.transform.Find("popupHint2/anim").GetComponent(typeof(Animation)) as Animation), "popup_in");
 		// Marks the stage's hint as unlocked and saves it, so later presses open it with no gate.
 		MainProcessCode.data_hint[(MainProcessCode.stage_selected + MainProcessCode.first_index)] = 1;
 		mainProcessCode.saveData();

@@ -193,7 +193,7 @@ public class ResourceCode : MonoBehaviour
     #region error_button
     public virtual void error_RESET_BUTTONS()
     {
-        ((Transform)(objectResourceBase.transform.Find("popupError/anim/base/INPUT_BUTTON_RETRY"))).transform.localScale = Vector2.zero;
+        objectResourceBase.transform.Find("popupError/anim/base/INPUT_BUTTON_RETRY").localScale = Vector2.zero;
     }
 
     public virtual void error_INPUT_BUTTON_RETRY()
