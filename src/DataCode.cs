@@ -260,7 +260,6 @@ public class DataCode : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         var i = 0;
-        i = 0;
         // The 4800 bound is written out by hand and must stay equal to DATA_TABLE.Length and
         // STAGE_MAX * DATA_TABLE_ROW.
         for (; i < 4800; )

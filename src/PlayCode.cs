@@ -37,8 +37,6 @@ public class  PlayCode  : MonoBehaviour
 	}
 	
 	public virtual void  init (){
-		var  i= 0;
-		
 		mainProcessCode.destroyAll();
 		// The state is set after destroyAll and before the prefab is built, so the screen starts
 		// in a known state.
@@ -74,11 +72,6 @@ public class  PlayCode  : MonoBehaviour
 	}
 	
 	public virtual void  setStatus (){
-		var  i= 0;
-		var  x= 0;
-		var  y= 0.0f;
-		var  z= "";
-		
 		(objectPlayBase.transform.Find("anim/base/question_sprite").GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = (Instantiate(Resources.Load("Images/" + DataCode.getData_QUEST_IMG_ID((MainProcessCode.stage_selected + MainProcessCode.first_index)), typeof(Sprite)) as Sprite) as Sprite);
 		(objectPlayBase.transform.Find("popupHint1/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES((MainProcessCode.stage_selected + MainProcessCode.first_index));
 		(objectPlayBase.transform.Find("popupHint2/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = DataCode.getData_HINT_MES_2((MainProcessCode.stage_selected + MainProcessCode.first_index));
@@ -316,9 +309,7 @@ public class  PlayCode  : MonoBehaviour
 	/// chain; the play area reacts only when no popup is open.
 	/// </summary>
 	public virtual void  process (){
-		var  i= 0;
 		var  x= 0;
-		var  y= "";
 		
 		if (popupConfig){
 			if (mainProcessCode.checkInput(InputCode.INPUT_BUTTON_CLOSE)){

@@ -32,8 +32,6 @@ public class ResourceCode : MonoBehaviour
     /// </summary>
     public virtual void init()
     {
-        int i;
-
         mainProcessCode.destroyAll();
 
         MainProcessCode.main_state = MainProcessCode.STATE_RESOURCE;
@@ -64,8 +62,6 @@ public class ResourceCode : MonoBehaviour
     public virtual void process()
     {
         int i;
-        int j;
-        bool b ;
 
         // Sub-states: 0 starts the fetch, 1 polls its status, 2 applies the table and sets up ads,
         // 3 waits for a retry on the error popup.

@@ -62,9 +62,7 @@ public class SiriesCode : MonoBehaviour
     public virtual void setStatus()
     {
         int i;
-        int j;
         int counter_lite ;
-        int counter_max ;
         int counter_allclear ;
         int s ;
 
@@ -76,10 +74,6 @@ public class SiriesCode : MonoBehaviour
             if (counter_lite == DataCode.getData_GROUP(i))
             {
                 counter_end[counter_lite] = i;
-
-                for (j = 0; j < 3; j++)
-                {
-                }
 
                 counter_lite++;
             }
@@ -115,8 +109,6 @@ public class SiriesCode : MonoBehaviour
     #region destroy
     public virtual void destroy()
     {
-        int i;
-
         UnityEngine.Object.Destroy(objectSiriesBase);
         objectSiriesBase = null;
         // objectSiriesBase was already set to null, so this call gets null. There is no null

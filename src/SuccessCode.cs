@@ -26,8 +26,6 @@ public class SuccessCode : MonoBehaviour
     #region init
     public virtual void init()
     {
-        int i;
-
         mainProcessCode.destroyAll();
 
 
@@ -99,7 +97,6 @@ public class SuccessCode : MonoBehaviour
     #region process
     public virtual void process()
     {
-        int i;
         int j;
 
         // While the popup is up, only the close codes count. The next, share and back buttons work
