@@ -55,30 +55,30 @@ public class ConnectionCode : UnityEngine.MonoBehaviour
                 System.Collections.Generic.Dictionary<string, object> dict_data_element = dict_data["element" + index] as System.Collections.Generic.Dictionary<string, object>;
                 // The slot order here is the layout readers of DATA_TABLE index by; STAGE_ID sits
                 // at offset 0 and W13 at offset 23, so moving a field shifts every stage's data.
-                DataCode.DATA_TABLE[index * 24 + 0] = ((string)(dict_data_element["STAGE_ID"]));
-                DataCode.DATA_TABLE[index * 24 + 1] = ((string)(dict_data_element["STAGE_NAME"]));
-                DataCode.DATA_TABLE[index * 24 + 2] = ((string)(dict_data_element["GROUP"]));
-                DataCode.DATA_TABLE[index * 24 + 3] = ((string)(dict_data_element["QUEST_IMG_ID"]));
-                DataCode.DATA_TABLE[index * 24 + 4] = ((string)(dict_data_element["QUEST_MES"]));
-                DataCode.DATA_TABLE[index * 24 + 5] = ((string)(dict_data_element["ANS_MES"]));
-                DataCode.DATA_TABLE[index * 24 + 6] = ((string)(dict_data_element["HINT_MES"]));
-                DataCode.DATA_TABLE[index * 24 + 7] = ((string)(dict_data_element["HINT_MES_2"]));
-                DataCode.DATA_TABLE[index * 24 + 8] = ((string)(dict_data_element["ANS_IMG_ID"]));
-                DataCode.DATA_TABLE[index * 24 + 9] = ((string)(dict_data_element["WORD"]));
-                DataCode.DATA_TABLE[index * 24 + 10] = ((string)(dict_data_element["W0"]));
-                DataCode.DATA_TABLE[index * 24 + 11] = ((string)(dict_data_element["W1"]));
-                DataCode.DATA_TABLE[index * 24 + 12] = ((string)(dict_data_element["W2"]));
-                DataCode.DATA_TABLE[index * 24 + 13] = ((string)(dict_data_element["W3"]));
-                DataCode.DATA_TABLE[index * 24 + 14] = ((string)(dict_data_element["W4"]));
-                DataCode.DATA_TABLE[index * 24 + 15] = ((string)(dict_data_element["W5"]));
-                DataCode.DATA_TABLE[index * 24 + 16] = ((string)(dict_data_element["W6"]));
-                DataCode.DATA_TABLE[index * 24 + 17] = ((string)(dict_data_element["W7"]));
-                DataCode.DATA_TABLE[index * 24 + 18] = ((string)(dict_data_element["W8"]));
-                DataCode.DATA_TABLE[index * 24 + 19] = ((string)(dict_data_element["W9"]));
-                DataCode.DATA_TABLE[index * 24 + 20] = ((string)(dict_data_element["W10"]));
-                DataCode.DATA_TABLE[index * 24 + 21] = ((string)(dict_data_element["W11"]));
-                DataCode.DATA_TABLE[index * 24 + 22] = ((string)(dict_data_element["W12"]));
-                DataCode.DATA_TABLE[index * 24 + 23] = ((string)(dict_data_element["W13"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 0] = ((string)(dict_data_element["STAGE_ID"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 1] = ((string)(dict_data_element["STAGE_NAME"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 2] = ((string)(dict_data_element["GROUP"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 3] = ((string)(dict_data_element["QUEST_IMG_ID"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 4] = ((string)(dict_data_element["QUEST_MES"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 5] = ((string)(dict_data_element["ANS_MES"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 6] = ((string)(dict_data_element["HINT_MES"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 7] = ((string)(dict_data_element["HINT_MES_2"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 8] = ((string)(dict_data_element["ANS_IMG_ID"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 9] = ((string)(dict_data_element["WORD"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 10] = ((string)(dict_data_element["W0"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 11] = ((string)(dict_data_element["W1"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 12] = ((string)(dict_data_element["W2"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 13] = ((string)(dict_data_element["W3"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 14] = ((string)(dict_data_element["W4"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 15] = ((string)(dict_data_element["W5"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 16] = ((string)(dict_data_element["W6"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 17] = ((string)(dict_data_element["W7"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 18] = ((string)(dict_data_element["W8"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 19] = ((string)(dict_data_element["W9"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 20] = ((string)(dict_data_element["W10"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 21] = ((string)(dict_data_element["W11"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 22] = ((string)(dict_data_element["W12"]));
+                DataCode.DATA_TABLE[index * DataCode.DATA_TABLE_ROW + 23] = ((string)(dict_data_element["W13"]));
             }
             System.Collections.Generic.Dictionary<string, object> dict_data_qa = dict["data_qa"] as System.Collections.Generic.Dictionary<string, object>;
             // Stored whole so setQA can pick one prompt later; it stays null until a download
@@ -119,10 +119,10 @@ public class ConnectionCode : UnityEngine.MonoBehaviour
             val = ((string)(dict["dialog_review_shows"]));
             // The value must hold at least 10 comma-separated numbers; fewer makes the loop index
             // past the array and throws, while extra entries are ignored.
-            string[] sprit_str = val.Split(","[0]);
+            string[] split_str = val.Split(',');
             for (index = 0; index < 10; index++)
             {
-                DataCode.DIALOG_REVIEW_SHOWS[index] = UnityScript.Lang.UnityBuiltins.parseInt(sprit_str[index]);
+                DataCode.DIALOG_REVIEW_SHOWS[index] = UnityScript.Lang.UnityBuiltins.parseInt(split_str[index]);
             }
             DataCode.LOCAL_PUSH_SHORT = ((string)(dict["local_push_short"]));
             DataCode.LOCAL_PUSH_LONG = ((string)(dict["local_push_long"]));
@@ -237,14 +237,14 @@ public class ConnectionCode : UnityEngine.MonoBehaviour
     
     /// <summary>
     /// Needs a finished download; before one keep_dict_qa is null, and an index with no "element"
-    /// entry makes idx null, and either throws here.
+    /// entry makes dict_qa_element null, and either throws here.
     /// </summary>
     public static void setQA(int index)
     {
-        System.Collections.Generic.Dictionary<string, object> idx = keep_dict_qa["element" + index] as System.Collections.Generic.Dictionary<string, object>;
-        DataCode.DATA_QA_MES = ((string)(idx["MES"]));
-        DataCode.DATA_QA_YES = ((string)(idx["YES"]));
-        DataCode.DATA_QA_NO = ((string)(idx["NO"]));
+        System.Collections.Generic.Dictionary<string, object> dict_qa_element = keep_dict_qa["element" + index] as System.Collections.Generic.Dictionary<string, object>;
+        DataCode.DATA_QA_MES = ((string)(dict_qa_element["MES"]));
+        DataCode.DATA_QA_YES = ((string)(dict_qa_element["YES"]));
+        DataCode.DATA_QA_NO = ((string)(dict_qa_element["NO"]));
     }
     
     /// <summary>
