@@ -4,13 +4,13 @@ using UnityScript.Lang;
 [Serializable]
 public class DataCode : UnityEngine.MonoBehaviour
 {
-    /// <summary>
-    /// Stage state values in the order locked, open, cleared.
-    /// </summary>
     [NonSerialized]
     public const int STAGE_MAX = 200;
     [NonSerialized]
     public const int DATA_TABLE_ROW = 24;
+    /// <summary>
+    /// Stage state values in the order locked, open, cleared.
+    /// </summary>
     [NonSerialized]
     public const int STAGE_LOCK = 0;
     [NonSerialized]
@@ -107,9 +107,9 @@ public class DataCode : UnityEngine.MonoBehaviour
     [NonSerialized]
     public static string TRAP_RECTANGLE_PERCENT = string.Empty;
     [NonSerialized]
-    public static string[] DATA_TABLE = new string[4800];
+    public static string[] DATA_TABLE = new string[STAGE_MAX * DATA_TABLE_ROW];
     [NonSerialized]
-    public static string[] CHANGE_IMAGE_NAME_TO_ID = new string[200];
+    public static string[] CHANGE_IMAGE_NAME_TO_ID = new string[STAGE_MAX];
     [NonSerialized]
     public static string DATA_QA_MES = string.Empty;
     [NonSerialized]
@@ -260,9 +260,7 @@ public class DataCode : UnityEngine.MonoBehaviour
     public virtual void Start()
     {
         var i = 0;
-        // The 4800 bound is written out by hand and must stay equal to DATA_TABLE.Length and
-        // STAGE_MAX * DATA_TABLE_ROW.
-        for (; i < 4800; )
+        for (; i < DATA_TABLE.Length; )
         {
             DATA_TABLE[i] = string.Empty;
             i++;

@@ -2,7 +2,9 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityScript.Lang;
-using Boo.Lang.Runtime;[Serializable]
+using Boo.Lang.Runtime;
+
+[Serializable]
 public class  PlayCode  : MonoBehaviour
 {
 	[NonSerialized] public static MainProcessCode  mainProcessCode;
@@ -27,9 +29,9 @@ public class  PlayCode  : MonoBehaviour
 	[NonSerialized] public static int  input_word_max;
 	[NonSerialized] public static int   qa_count;
 	[NonSerialized] public static int   qa_select;
-	[NonSerialized] public static int[]  show_word_status= new int[7];
-	[NonSerialized] public static int[]  show_word_index= new int[7];
-	[NonSerialized] public static int[]  input_word_status= new int[14];
+	[NonSerialized] public static int[]  show_word_status= new int[WORD_SHOW_MAX];
+	[NonSerialized] public static int[]  show_word_index= new int[WORD_SHOW_MAX];
+	[NonSerialized] public static int[]  input_word_status= new int[WORD_INPUT_MAX];
 	
 	public virtual void  Start (){
 		mainProcessCode = (GameObject.Find("System/MainProcessCode").GetComponent(typeof(MainProcessCode)) as MainProcessCode);
