@@ -91,13 +91,13 @@ public class  PlayCode  : MonoBehaviour
 	}
 	
 	public virtual void  setStatusPopupHintCheck (){
-		var  i= "";
+		var  text= "";
 		
-		if (hint_type == 0) i="アンケートに答えると\nヒントを見ることができます！";
-		if (hint_type == 1) i="レビューするとヒントを見ることができます。";
-		if (hint_type == 2) i="シェアするとヒントを見ることができます。";
+		if (hint_type == 0) text="アンケートに答えると\nヒントを見ることができます！";
+		if (hint_type == 1) text="レビューするとヒントを見ることができます。";
+		if (hint_type == 2) text="シェアするとヒントを見ることができます。";
 		
-		(objectPlayBase.transform.Find("popupHintCheck/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = i;
+		(objectPlayBase.transform.Find("popupHintCheck/anim/base/Canvas/Text").GetComponent(typeof(Text)) as Text).text = text;
 	}
 	
 	public virtual void  setStatusPopupQA (){
@@ -211,32 +211,31 @@ public class  PlayCode  : MonoBehaviour
 	/// string, which initPlay treats as no piece.
 	/// </summary>
 	public virtual string  getDataWord ( int  index  ){
-		var  i= "";
-		var  x= index;
+		var  word= "";
 		
-		if (x == 0) i=DataCode.getData_W0((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 1) i=DataCode.getData_W1((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 2) i=DataCode.getData_W2((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 3) i=DataCode.getData_W3((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 4) i=DataCode.getData_W4((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 5) i=DataCode.getData_W5((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 6) i=DataCode.getData_W6((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 7) i=DataCode.getData_W7((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 8) i=DataCode.getData_W8((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 9) i=DataCode.getData_W9((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 10) i=DataCode.getData_W10((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 11) i=DataCode.getData_W11((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 12) i=DataCode.getData_W12((MainProcessCode.stage_selected + MainProcessCode.first_index));
-		else if (x == 13) i=DataCode.getData_W13((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		if (index == 0) word=DataCode.getData_W0((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 1) word=DataCode.getData_W1((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 2) word=DataCode.getData_W2((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 3) word=DataCode.getData_W3((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 4) word=DataCode.getData_W4((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 5) word=DataCode.getData_W5((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 6) word=DataCode.getData_W6((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 7) word=DataCode.getData_W7((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 8) word=DataCode.getData_W8((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 9) word=DataCode.getData_W9((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 10) word=DataCode.getData_W10((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 11) word=DataCode.getData_W11((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 12) word=DataCode.getData_W12((MainProcessCode.stage_selected + MainProcessCode.first_index));
+		else if (index == 13) word=DataCode.getData_W13((MainProcessCode.stage_selected + MainProcessCode.first_index));
 		
-		return i;
+		return word;
 	}
 	
 	public virtual void  setInputToShowWord ( int index   ){
 		var  i= 0;
-		var  x= "";
+		var  word= "";
 		
-		x = getDataWord(index);
+		word = getDataWord(index);
 		// Fills the leftmost empty answer slot, so a gap left by removing a middle piece is filled
 		// before later slots. If every slot is full the loop finds nothing and the pool piece
 		// stays as it is.
@@ -244,7 +243,7 @@ public class  PlayCode  : MonoBehaviour
 			if (show_word_status[i] == WORD_UNUSE){
 				show_word_status[i] = WORD_USE;
 				show_word_index[i] = index;
-				(objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text").GetComponent(typeof(TextMesh)) as TextMesh).text = x;
+				(objectPlayBase.transform.Find(("anim/base/show_base/INPUT_BUTTON_SHOW_WORD" + i) + "/text").GetComponent(typeof(TextMesh)) as TextMesh).text = word;
 				// The pool piece is flagged used and hidden in the same step, which keeps the two
 				// tables in step: each pool piece sits in at most one answer slot.
 				input_word_status[index] = WORD_USE;
@@ -293,17 +292,17 @@ public class  PlayCode  : MonoBehaviour
 	
 	public virtual bool  checkAnswer (){
 		var  i= 0;
-		var  x= "";
-		var  y= false;
+		var  guess= "";
+		var  result= false;
 		
 		// The guess is rebuilt from the pool texts in slot order and compared as one string, so
 		// two pool pieces with the same text give the same answer whichever one was picked.
 		for (i = 0; i < show_word_max; i++){
-			x = (x + getDataWord(show_word_index[i]));
+			guess = (guess + getDataWord(show_word_index[i]));
 		}
-		if (x == DataCode.getData_WORD((MainProcessCode.stage_selected + MainProcessCode.first_index))) y=true;
+		if (guess == DataCode.getData_WORD((MainProcessCode.stage_selected + MainProcessCode.first_index))) result=true;
 		
-		return y;
+		return result;
 	}
 	
 	/// <summary>
