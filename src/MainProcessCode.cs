@@ -719,7 +719,7 @@ public class MainProcessCode : MonoBehaviour
             share_file_name = RuntimeServices.op_Addition(filename, ".png");
 
             GameObject.Find("Sap2Tcp2Share").SendMessage("setText", DataCode.TWITTER_MESSAGE0);
-            GameObject.Find("Sap2Tcp2Share").SendMessage("setName", RuntimeServices.op_Addition(string.Empty, share_file_name));
+            GameObject.Find("Sap2Tcp2Share").SendMessage("setName", share_file_name);
             GameObject.Find("Sap2Tcp2Share").SendMessage("share");
         }
         if (type == 1)
@@ -730,7 +730,7 @@ public class MainProcessCode : MonoBehaviour
             message0 = DataCode.TWITTER_MESSAGE1.Replace("<title>", DataCode.getData_STAGE_NAME(index + first_index));
 
             GameObject.Find("Sap2Tcp2Share").SendMessage("setText", message0);
-            GameObject.Find("Sap2Tcp2Share").SendMessage("setName", RuntimeServices.op_Addition(string.Empty, share_file_name));
+            GameObject.Find("Sap2Tcp2Share").SendMessage("setName", share_file_name);
             GameObject.Find("Sap2Tcp2Share").SendMessage("share");
         }
         if (type == 2)
@@ -739,7 +739,7 @@ public class MainProcessCode : MonoBehaviour
             message0 = DataCode.TWITTER_MESSAGE2.Replace("<title>", DataCode.getData_STAGE_NAME(index + first_index));
 
             GameObject.Find("Sap2Tcp2Share").SendMessage("setText", message0);
-            GameObject.Find("Sap2Tcp2Share").SendMessage("setName", RuntimeServices.op_Addition(string.Empty, share_file_name));
+            GameObject.Find("Sap2Tcp2Share").SendMessage("setName", share_file_name);
             GameObject.Find("Sap2Tcp2Share").SendMessage("share");
         }
         if (type == 3)
@@ -1011,17 +1011,17 @@ public class MainProcessCode : MonoBehaviour
     {
         firebase_launch_count++;
         saveFirebaseData();
-        GameObject.Find("FirebaseAnalyticsCode").SendMessage("AnalyticsSend", RuntimeServices.op_Addition(RuntimeServices.op_Addition("起動,起動,", string.Empty), firebase_launch_count));
+        GameObject.Find("FirebaseAnalyticsCode").SendMessage("AnalyticsSend", RuntimeServices.op_Addition("起動,起動,", firebase_launch_count));
     }
 
     public virtual void firebaseClear(int stage)
     {
-        GameObject.Find("FirebaseAnalyticsCode").SendMessage("AnalyticsSend", RuntimeServices.op_Addition(RuntimeServices.op_Addition("達成ステージ,達成ステージ,", string.Empty), stage));
+        GameObject.Find("FirebaseAnalyticsCode").SendMessage("AnalyticsSend", RuntimeServices.op_Addition("達成ステージ,達成ステージ,", stage));
     }
 
     public virtual void firebasePlayStage(int stage)
     {
-        GameObject.Find("FirebaseAnalyticsCode").SendMessage("AnalyticsSend", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("プレイ問題", stage), ",プレイ問題,"), string.Empty), stage));
+        GameObject.Find("FirebaseAnalyticsCode").SendMessage("AnalyticsSend", RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("プレイ問題", stage), ",プレイ問題,"), stage));
     }
 
     /// <summary>
